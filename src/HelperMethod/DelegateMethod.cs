@@ -1,4 +1,3 @@
-using CanConfigSoftware.SunnyUI.Utils;
 using System.Collections.Generic;
 using System.IO.Ports;
 
