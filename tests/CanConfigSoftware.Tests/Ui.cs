@@ -19,6 +19,8 @@ namespace CanConfigSoftware.Tests
 
         static Ui()
         {
+            if (CanConfigSoftware.SunnyUI.HelperMethod.Languages.dicGlobalLanguages.Count == 0)
+                CanConfigSoftware.SunnyUI.HelperMethod.Languages.AddGlobalLanguages();
             var thread = new Thread(() => { foreach (var a in Queue.GetConsumingEnumerable()) a(); }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
@@ -59,6 +61,28 @@ namespace CanConfigSoftware.Tests
             }
             return true;
         }
+
+        /// <summary>Acts on the first open form that matches once it shows, e.g. a modal dialog.</summary>
+        public static void WhenShown(Func<Form, bool> match, Action<Form> act)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+                if (form == null) return;
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        /// <summary>Answers the stand-in's ask dialog with OK or Cancel once it shows.</summary>
+        public static void Answer(bool ok)
+            => WhenShown(f => f.Name == "UIAskForm", f => ((Button)f.Controls[ok ? "btnOK" : "btnCancel"]).PerformClick());
+
+        /// <summary>True while a tip with this text is showing.</summary>
+        public static bool TipShown(string text)
+            => Application.OpenForms.Cast<Form>().Any(f => f.Name == "UITip" && f.Text == text);
 
         public static T OpenForm<T>(Func<T, bool> match = null) where T : Form
             => Application.OpenForms.OfType<T>().FirstOrDefault(f => match == null || match(f));
