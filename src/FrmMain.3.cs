@@ -19,9 +19,6 @@ namespace CanConfigSoftware.SunnyUI
     {
         #region "成员变量"
  
-        //串口
-        public static SerialPortMethod spd;
-
         #endregion
 
         #region "UI"

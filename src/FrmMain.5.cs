@@ -15,8 +15,6 @@ using System.Timers;
 using System.Runtime.Remoting.Lifetime;
 using System.IO.Ports;
 using System.IO;
-using CanConfigSoftware.Common;
-using CanConfigSoftware.SunnyUI.dialog;
 using BorderStyle = NPOI.SS.UserModel.BorderStyle;
 using HorizontalAlignment = NPOI.SS.UserModel.HorizontalAlignment;
 using VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment;
@@ -26,11 +24,6 @@ namespace CanConfigSoftware.SunnyUI
 {
     public partial class FrmMain : UIForm
     {
-        /// <summary>
-        /// A single static port object is shared by every form instance and by the worker threads
-        /// started below.
-        /// </summary>
-        public static SerialPortMethod spd = new SerialPortMethod();           //串口对象
         /// <summary>
         /// 透传模式下 发送按钮 单击事件
         /// </summary>

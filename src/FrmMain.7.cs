@@ -14,10 +14,6 @@ namespace CanConfigSoftware.SunnyUI
     public partial class FrmMain : UIForm
     {
         #region 全局变量
-        /// <summary>
-        /// Static, so one port wrapper is shared by every instance of this form.
-        /// </summary>
-        public static SerialPortMethod spd = new SerialPortMethod();
 
         #endregion
 
@@ -189,6 +185,7 @@ namespace CanConfigSoftware.SunnyUI
                 // saved before.
                 FileStream stream = new FileStream(path, FileMode.Create);
                 StreamWriter sw = new StreamWriter(stream);
+                sw.NewLine = "\r\n"; // ReadTMSendData/ReadPMSendData split lines at "\r\n"
                 if (File.Exists(path) == true)
                 {
                     // 存储Hex格式
@@ -228,6 +225,7 @@ namespace CanConfigSoftware.SunnyUI
                 string path = folder + "PMSendData.txt";
                 FileStream stream = new FileStream(path, FileMode.Create);
                 StreamWriter sw = new StreamWriter(stream);
+                sw.NewLine = "\r\n"; // ReadTMSendData/ReadPMSendData split lines at "\r\n"
                 if (File.Exists(path) == true)
                 {
                     // 存储Hex格式

@@ -13,11 +13,6 @@ namespace CanConfigSoftware.SunnyUI
     public partial class FrmMain : UIForm
     {
         /// <summary>
-        /// Static, so every FrmMain instance shares this one helper.
-        /// </summary>
-        public static SerialPortMethod spd = new SerialPortMethod();
-
-        /// <summary>
         /// Static, so locking on these serializes across all forms, not per instance.
         /// </summary>
         private static object tmWriteObject = new Object();

@@ -1,14 +1,10 @@
-using CanConfigSoftware.SunnyUI.FrmForm;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Management;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using static CanConfigSoftware.ApplicationAppearance;
-using static CanConfigSoftware.SunnyUI.HelperMethod;
-using static CanConfigSoftware.SunnyUI.ConSerialPort.ConSerial;
-using CanConfigSoftware.ContrOperatLib;
+using CanConfigSoftware.SunnyUI.HelperMethod;
 using Sunny.UI;
 using System.ComponentModel;
 

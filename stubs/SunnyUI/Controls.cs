@@ -23,6 +23,22 @@ namespace Sunny.UI
 
     public class UIPanel : Panel
     {
+        // 面板显示自身文字
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            var flags = TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine |
+                (TextAlignment == ContentAlignment.MiddleLeft ? TextFormatFlags.Left : TextFormatFlags.HorizontalCenter);
+            TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColor, flags);
+        }
+
+        protected override void OnTextChanged(System.EventArgs e)
+        {
+            base.OnTextChanged(e);
+            Invalidate();
+        }
+
+        public ContentAlignment TextAlignment { get; set; } = ContentAlignment.MiddleCenter;
         public Color FillColor { get; set; }
         public Color FillColor2 { get; set; }
         public Color FillDisableColor { get; set; }
@@ -31,7 +47,6 @@ namespace Sunny.UI
         public int Radius { get; set; }
         public UICornerRadiusSides RadiusSides { get; set; }
         public ToolStripStatusLabelBorderSides RectSides { get; set; }
-        public ContentAlignment TextAlignment { get; set; }
         public UIStyle Style { get; set; }
         public bool StyleCustomMode { get; set; }
     }
