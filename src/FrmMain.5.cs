@@ -476,6 +476,7 @@ namespace CanConfigSoftware.SunnyUI
             {
                 // Starting a new recording throws away the records from the last one.
                 tMSRRecordsList.Clear();
+                pMSRRecordsList.Clear();
                 isStartRecords = true;
                 uiBtnStartRecords.Text = Languages.GetGlobalText("停止记录");
             }

@@ -758,11 +758,11 @@ namespace CanConfigSoftware.SunnyUI
                     }
                     catch
                     {
-                        // Only the tM tab shows the 已经是最后一行 tip on wrapping. The pM tab wraps
+                        // Only the tM tab shows the 已经是最后一个 tip on wrapping. The pM tab wraps
                         // silently.
                         readtmIndex = 0;
                         curTmIndex = tmList[readtmIndex].tId - 1;
-                        ShowWarningTip(Languages.GetGlobalText("已经是最后一行！"), 1000, true);
+                        ShowWarningTip(Languages.GetGlobalText("已经是最后一个！"), 1000, true);
                         //先刷新datagridview
                         uiDgvTM.Refresh();
                         //清除DataGridView中所有选中行

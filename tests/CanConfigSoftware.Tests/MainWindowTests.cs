@@ -26,6 +26,14 @@ namespace CanConfigSoftware.Tests
             adapter = fixture.Adapter;
         }
 
+        public const string SavedFolder = "C:\\Users\\newCANConfigSoft\\";
+
+        /// <summary>Removes the presets and language that an earlier close saved.</summary>
+        public static void ClearSaved()
+        {
+            foreach (var f in new[] { "TMSendData.txt", "PMSendData.txt", "Language.txt" }) File.Delete(SavedFolder + f);
+        }
+
         public static FrmMain Start()
         {
             var frm = new FrmMain();
@@ -62,8 +70,7 @@ namespace CanConfigSoftware.Tests
         {
             Ui.Run(() =>
             {
-                var folder = "C:\\Users\\newCANConfigSoft\\";
-                foreach (var f in new[] { "TMSendData.txt", "PMSendData.txt", "Language.txt" }) File.Delete(folder + f);
+                ClearSaved();
                 try
                 {
                     var frm = Start();
@@ -94,7 +101,7 @@ namespace CanConfigSoftware.Tests
                 }
                 finally
                 {
-                    foreach (var f in new[] { "TMSendData.txt", "PMSendData.txt", "Language.txt" }) File.Delete(folder + f);
+                    ClearSaved();
                     Languages.LanguageIndex = 0;
                 }
             });

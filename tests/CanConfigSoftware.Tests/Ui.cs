@@ -80,6 +80,14 @@ namespace CanConfigSoftware.Tests
         public static void Answer(bool ok)
             => WhenShown(f => f.Name == "UIAskForm", f => ((Button)f.Controls[ok ? "btnOK" : "btnCancel"]).PerformClick());
 
+        /// <summary>Answers the next file dialog with this path (Save or Open).</summary>
+        public static void AnswerFileDialog(string path)
+            => WhenShown(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm", f =>
+            {
+                f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                f.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            });
+
         /// <summary>True while a tip with this text is showing.</summary>
         public static bool TipShown(string text)
             => Application.OpenForms.Cast<Form>().Any(f => f.Name == "UITip" && f.Text == text);
