@@ -72,6 +72,16 @@ namespace Sunny.UI
 
     public class UILabel : Label
     {
+        // 自绘：文字不因控件高度不足而被隐藏
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            var a = (int)TextAlign;
+            var flags = TextFormatFlags.WordBreak | TextFormatFlags.NoClipping |
+                ((a & 0x7) != 0 ? TextFormatFlags.Top : (a & 0x70) != 0 ? TextFormatFlags.VerticalCenter : TextFormatFlags.Bottom) |
+                ((a & 0x111) != 0 ? TextFormatFlags.Left : (a & 0x222) != 0 ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Right);
+            TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, flags);
+        }
+
         public UIStyle Style { get; set; }
         public bool StyleCustomMode { get; set; }
     }
