@@ -281,7 +281,7 @@ namespace CanConfigSoftware.SunnyUI
 
                         uiCbSMProtocol.SelectedIndex = Convert.ToInt32(arrcfgHeadInfo[index++]);
                         uiCbSMSpeedUp.SelectedIndex = Convert.ToInt32(arrcfgHeadInfo[index++]);
-                        uiCbSMBaudDd.Text = arrcfgHeadInfo[index];
+                        uiCbSMBaudDd.Text = arrcfgHeadInfo[index++];
                         DdBaudInfo = new BaudCalcResultInfo()
                         {
                             Id = 1,

@@ -631,7 +631,6 @@ namespace CanConfigSoftware.SunnyUI
             this.uiCbSMBaudDd.TabIndex = 5;
             this.uiCbSMBaudDd.TextAlignment = System.Drawing.ContentAlignment.MiddleLeft;
             this.uiCbSMBaudDd.Watermark = "";
-            this.uiCbSMBaudDd.SelectedIndexChanged += new System.EventHandler(this.uicbTMBaudRate_SelectedIndexChanged);
             this.uiCbSMBaudAd.DataSource = null;
             this.uiCbSMBaudAd.DropDownStyle = Sunny.UI.UIDropDownStyle.DropDownList;
             this.uiCbSMBaudAd.DropDownWidth = 95;
@@ -668,7 +667,6 @@ namespace CanConfigSoftware.SunnyUI
             this.uiCbSMBaudAd.TabIndex = 5;
             this.uiCbSMBaudAd.TextAlignment = System.Drawing.ContentAlignment.MiddleLeft;
             this.uiCbSMBaudAd.Watermark = "";
-            this.uiCbSMBaudAd.SelectedIndexChanged += new System.EventHandler(this.uicbTMBaudRate_SelectedIndexChanged);
             this.uiLblSMProtocol.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.uiLblSMProtocol.ForeColor = System.Drawing.Color.White;
             this.uiLblSMProtocol.Location = new System.Drawing.Point(11, 40);

@@ -207,8 +207,24 @@ namespace CanAdapter
             var value = line.Substring(line.IndexOf('=') + 1);
             if (!table.ContainsKey(name)) return "ERROR\r\n";
             if (value == "?") return $"+{name}:{table[name]}\r\n";
-            table[name] = value;
+            table[name] = name.EndsWith("BAUD") && !value.Contains(",") ? BitTiming(value) : value;
             return "OK\r\n";
+        }
+
+        // 只给出波特率时由设备自己选位时序：bps,Tsjw,Tbs1,Tbs2,BRP，采样点约 80%
+        private string BitTiming(string bps)
+        {
+            var baud = long.Parse(bps);
+            long clock = classic ? 48000000 : 60000000;
+            for (long brp = 1; brp <= 1024; brp++)
+            {
+                var quanta = clock / (baud * brp);
+                if (quanta > 25 || quanta * baud * brp != clock) continue;
+                if (quanta < 8) break;
+                var tbs2 = Math.Max(1, quanta / 5);
+                return $"{bps},1,{quanta - 1 - tbs2},{tbs2},{brp}";
+            }
+            return bps + ",1,13,2," + Math.Max(1, clock / (baud * 16));
         }
 
         // 升级包：A5, 帧序号(2), 长度(2), 数据, 校验和（前面各字节之和的低 8 位）

@@ -15,6 +15,9 @@ namespace CanConfigSoftware.Tests
     /// </summary>
     public static class Ui
     {
+        /// <summary>The first failure inside a WhenShown action; Run rethrows it.</summary>
+        private static Exception Failure;
+
         private static readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
 
         static Ui()
@@ -33,10 +36,12 @@ namespace CanConfigSoftware.Tests
             {
                 Queue.Add(() =>
                 {
+                    Failure = null;
                     try { action(); }
                     catch (Exception e) { error = e; }
                     finally
                     {
+                        error = Failure ?? error;
                         foreach (var f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
                         done.Set();
                     }
@@ -66,12 +71,21 @@ namespace CanConfigSoftware.Tests
         public static void WhenShown(Func<Form, bool> match, Action<Form> act)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            var deadline = DateTime.Now.AddSeconds(20);
             timer.Tick += (s, e) =>
             {
                 var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+                if (form == null && DateTime.Now > deadline)
+                {
+                    // Never came: fail, and close the newest window so that a modal caller returns.
+                    timer.Dispose();
+                    Failure = Failure ?? new TimeoutException("the awaited window did not show");
+                    Application.OpenForms[Application.OpenForms.Count - 1].Close();
+                }
                 if (form == null) return;
                 timer.Dispose();
-                act(form);
+                try { act(form); }
+                catch (Exception ex) { Failure = Failure ?? ex; form.Close(); }
             };
             timer.Start();
         }
