@@ -65,7 +65,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             cmd[2] = (byte)(index >> 8);
             cmd[3] = (byte)len;
             cmd[4] = (byte)(len >> 8);
-            Array.Copy(binData, index * frameBytes, cmd, 5, len);
+            if (len > 0) Array.Copy(binData, index * frameBytes, cmd, 5, len);
             int sum = 0;
             for (int i = 0; i < len + 5; i++) sum += cmd[i];
             cmd[len + 5] = (byte)sum;
