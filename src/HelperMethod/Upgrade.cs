@@ -71,7 +71,6 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             cmd[len + 5] = (byte)sum;
 
             if (FrameNum > 0) FrameNum--;
-            FirstFrame = false;
             EndFlag = FrameNum == 0;
             lastCmd = cmd;
             return cmd;

@@ -8,11 +8,12 @@ using System.Windows.Forms;
 
 namespace Sunny.UI
 {
-    public enum UIStyle { Custom, Blue, Gray, Black }
+    public enum UIStyle { Custom }
 
     public enum UIDropDownStyle { DropDown, DropDownList }
 
-    public enum UICornerRadiusSides { None = 0, LeftTop = 1, RightTop = 2, RightBottom = 4, LeftBottom = 8, All = 15 }
+    [System.Flags]
+    public enum UICornerRadiusSides { None = 0, LeftTop = 1, RightTop = 2 }
 
     public class UIStyleManager : Component
     {
