@@ -53,6 +53,7 @@ namespace CanAdapter
         [DllImport("libc")] private static extern void cfmakeraw(byte[] termios);
         [DllImport("libc", SetLastError = true)] private static extern int tcsetattr(int fd, int when, byte[] termios);
         [DllImport("libc", SetLastError = true)] private static extern int symlink(string target, string link);
+        [DllImport("libc", SetLastError = true)] private static extern int unlink(string path);
         [DllImport("libc", SetLastError = true)] private static extern IntPtr read(int fd, byte[] buf, IntPtr count);
         [DllImport("libc", SetLastError = true)] private static extern IntPtr write(int fd, byte[] buf, IntPtr count);
 
@@ -69,7 +70,7 @@ namespace CanAdapter
             tcgetattr(slave, termios);
             cfmakeraw(termios);
             tcsetattr(slave, 0, termios);
-            if (File.Exists(link) || Directory.Exists(link)) File.Delete(link);
+            unlink(link);
             if (symlink(SlaveName, link) != 0)
                 throw new IOException($"cannot link {link}: {Marshal.GetLastWin32Error()}");
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Threading;
 
 namespace CanConfigSoftware.Tests
 {
@@ -17,14 +16,14 @@ namespace CanConfigSoftware.Tests
             Port = classic ? "/dev/ttyUSB9" : "/dev/ttyUSB8";
             ImagePath = Path.Combine(Path.GetTempPath(), "adapter-image-" + Path.GetFileName(Port) + ".bin");
             File.Delete(ImagePath);
-            if (File.Exists(Port)) File.Delete(Port);
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CanAdapter.exe");
             process = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {Port} --image {ImagePath}{(classic ? " --classic" : "")}")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
             });
-            for (var i = 0; i < 100 && !File.Exists(Port); i++) Thread.Sleep(50);
+            // It prints its first line once the port is linked.
+            process.StandardOutput.ReadLine();
         }
 
         public void Dispose()
