@@ -77,7 +77,7 @@ namespace Sunny.UI
         protected override void OnPaint(PaintEventArgs e)
         {
             var a = (int)TextAlign;
-            var flags = TextFormatFlags.WordBreak | TextFormatFlags.NoClipping |
+            var flags = TextFormatFlags.NoClipping | (Text.Contains("\n") ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine) |
                 ((a & 0x7) != 0 ? TextFormatFlags.Top : (a & 0x70) != 0 ? TextFormatFlags.VerticalCenter : TextFormatFlags.Bottom) |
                 ((a & 0x111) != 0 ? TextFormatFlags.Left : (a & 0x222) != 0 ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Right);
             TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, flags);
