@@ -34,9 +34,7 @@ namespace CanConfigSoftware.SunnyUI
             cDel.HeaderText = Languages.GetGlobalText("操作");
             cDel.Text = Languages.GetGlobalText("删除");
 
-            uiCbEFrame.Items.Clear();
             uiCbEFrame.Items.AddRange(new object[] { Languages.GetGlobalText("标准帧"), Languages.GetGlobalText("扩展帧"), Languages.GetGlobalText("所有帧") });
-            uiCbType.Items.Clear();
             uiCbType.Items.AddRange(new object[] { Languages.GetGlobalText("显示"), Languages.GetGlobalText("不显示") });
         }
 
@@ -46,7 +44,7 @@ namespace CanConfigSoftware.SunnyUI
             uiDgvRules.Rows.Clear();
             foreach (var rule in DelegateMethod.recFilterDisplayList)
             {
-                uiDgvRules.Rows.Add(rule.cId, rule.cShowId, rule.cEFrame, Languages.GetGlobalText(rule.cType ? "显示" : "不显示"), Languages.GetGlobalText("删除"));
+                uiDgvRules.Rows.Add(rule.cId, rule.cShowId, rule.cEFrame, Languages.GetGlobalText(rule.cType ? "显示" : "不显示"));
             }
         }
 
