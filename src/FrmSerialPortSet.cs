@@ -48,6 +48,7 @@ namespace CanConfigSoftware.SunnyUI
             try
             {
                 var spd = FrmMain.spd;
+                spd.isManual = true;
                 spd.StopDataRecThread();
                 spd.CloseSerialPort();
                 spd.SetSerialPortParam(uiCbPort.Text.Trim(), Convert.ToInt32(uiCbBaud.Text), Convert.ToInt32(uiCbDataBits.Text),

@@ -138,6 +138,33 @@ namespace CanConfigSoftware.Tests
         }
 
         [Fact]
+        public void ConnectingAgainAfterStopStaysOnline()
+        {
+            Ui.Run(() =>
+            {
+                var frm = Start();
+                try
+                {
+                    Connect(frm, adapter.Port);
+                    // The stopped receive thread must not report the port as lost. Its report races
+                    // the reconnect, so the round is repeated.
+                    for (int i = 0; i < 3; i++)
+                    {
+                        Ui.Find<UIButton>(frm, "uiPMbtnStop").PerformClick();
+                        Connect(frm, adapter.Port);
+                        Ui.WaitFor(() => Ui.Find<UILabel>(frm, "uilblState").Text != "在线", 500);
+                        Assert.Equal("在线", Ui.Find<UILabel>(frm, "uilblState").Text);
+                        Assert.Contains("已打开", Ui.Find<UILabel>(frm, "uilblTips").Text);
+                    }
+                }
+                finally
+                {
+                    Stop(frm);
+                }
+            });
+        }
+
+        [Fact]
         public void ConnectingInConfigurationModeOpensTheParameterWindow()
         {
             Ui.Run(() =>
