@@ -105,7 +105,15 @@ namespace CanConfigSoftware.SunnyUI
         // 计算按钮点击事件处理
         private void uiBtnCalc_Click(object sender, EventArgs e)
         {
-            CalcCanBaud();
+            try
+            {
+                CalcCanBaud();
+            }
+            catch (Exception)
+            {
+                // 输入的波特率或误差不是数字
+                ShowWarningTip(Languages.GetGlobalText("请输入正确的取值范围！"), 1000, true);
+            }
         }
 
         // 计算CAN波特率参数
@@ -114,7 +122,8 @@ namespace CanConfigSoftware.SunnyUI
             // 计算A域(仲裁域)波特率参数
             ulong ulAdClock = (ulong)(uiCbClock1.SelectedIndex.Equals(0) ? 48000000 : 60000000);
             // The combo box is in Kbps and is scaled to bps, so 1000 becomes 1000000. This box is
-            // not a drop-down list, so typed text that is not a number makes Convert throw.
+            // not a drop-down list, so typed text that is not a number makes Convert throw, and
+            // the click handler warns.
             uint uiAdBaud = (uint)(Convert.ToInt32(uiCbBaud1.Text) * 1000);
             uint uiAdSjw = Convert.ToUInt32(uiCbSjw1.Text);
             // The error box is in percent and is scaled by 1000, so 0.05 % becomes 50; the grid's

@@ -105,25 +105,24 @@ namespace CanConfigSoftware.SunnyUI
             {
                 string filename = "C:\\Users\\newCANConfigSoft\\TMSendData.txt";
                 if (!File.Exists(filename)) return;
-                FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                StreamReader sr = new StreamReader(fs, Encoding.UTF8);
-                // Trim drops the trailing line break, so the split yields no empty last entry.
-                // Lines must be separated by "\r\n"; a file that uses only "\n" reads as a single
-                // line.
-                string strdata = sr.ReadToEnd().Trim();
-                string[] strArr = strdata.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-                // The comparison is case-sensitive and matches bool.ToString(), so only "True"
-                // checks the box and any other text unchecks it.
-                uiTMckHEX.Checked = strArr[0].Equals("True");
-                for (int i = 1; i < strArr.Length; i++)
+                using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (StreamReader sr = new StreamReader(fs, Encoding.UTF8))
                 {
-                    string[] strArr2 = strArr[i].Trim().Split(",");
-                    uiTMCheckList[i - 1].Checked = strArr2[0].Equals("True");
-                    uiTMTextBoxList[i - 1].Text = strArr2[1];
+                    // Trim drops the trailing line break, so the split yields no empty last entry.
+                    // Lines must be separated by "\r\n"; a file that uses only "\n" reads as a single
+                    // line.
+                    string strdata = sr.ReadToEnd().Trim();
+                    string[] strArr = strdata.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                    // The comparison is case-sensitive and matches bool.ToString(), so only "True"
+                    // checks the box and any other text unchecks it.
+                    uiTMckHEX.Checked = strArr[0].Equals("True");
+                    for (int i = 1; i < strArr.Length; i++)
+                    {
+                        string[] strArr2 = strArr[i].Trim().Split(",");
+                        uiTMCheckList[i - 1].Checked = strArr2[0].Equals("True");
+                        uiTMTextBoxList[i - 1].Text = strArr2[1];
+                    }
                 }
-
-                sr.Close();
-                fs.Close();
             }
             catch (Exception ex)
             {
@@ -141,32 +140,31 @@ namespace CanConfigSoftware.SunnyUI
                 // by InitPMComboBox.
                 string filename = "C:\\Users\\newCANConfigSoft\\PMSendData.txt";
                 if (!File.Exists(filename)) return;
-                FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                StreamReader sr = new StreamReader(fs, Encoding.UTF8);
-                string strdata = sr.ReadToEnd().Trim();
-                string[] strArr = strdata.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-                uiPMckHEX.Checked = strArr[0].Equals("True");
-                for (int i = 1; i < strArr.Length; i++)
+                using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (StreamReader sr = new StreamReader(fs, Encoding.UTF8))
                 {
-                    string[] strArr2 = strArr[i].Trim().Split(",");
-                    uiPMCheckList[i - 1].Checked = strArr2[0].Equals("True");
-                    // A non-numeric field makes Convert.ToInt32 throw. The catch below then ends
-                    // the load, and rows applied before that point keep their values.
-                    uiPMcbEFrameList[i - 1].SelectedIndex = Convert.ToInt32(strArr2[1]);
-                    uiPMcbRFrameList[i - 1].SelectedIndex = Convert.ToInt32(strArr2[2]);
-                    uiPMtxtFrameIDList[i - 1].Text = strArr2[3];
-                    uiPMtxtDataList[i - 1].Text = strArr2[4];
-                    // Lines with only five fields leave the protocol and length boxes at their
-                    // current selection.
-                    if (strArr2.Length > 5)
+                    string strdata = sr.ReadToEnd().Trim();
+                    string[] strArr = strdata.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                    uiPMckHEX.Checked = strArr[0].Equals("True");
+                    for (int i = 1; i < strArr.Length; i++)
                     {
-                        uiCbProtocolList[i - 1].SelectedIndex = Convert.ToInt32(strArr2[5]);
-                        uiCbLenList[i - 1].SelectedIndex = Convert.ToInt32(strArr2[6]);
+                        string[] strArr2 = strArr[i].Trim().Split(",");
+                        uiPMCheckList[i - 1].Checked = strArr2[0].Equals("True");
+                        // A non-numeric field makes Convert.ToInt32 throw. The catch below then ends
+                        // the load, and rows applied before that point keep their values.
+                        uiPMcbEFrameList[i - 1].SelectedIndex = Convert.ToInt32(strArr2[1]);
+                        uiPMcbRFrameList[i - 1].SelectedIndex = Convert.ToInt32(strArr2[2]);
+                        uiPMtxtFrameIDList[i - 1].Text = strArr2[3];
+                        uiPMtxtDataList[i - 1].Text = strArr2[4];
+                        // Lines with only five fields leave the protocol and length boxes at their
+                        // current selection.
+                        if (strArr2.Length > 5)
+                        {
+                            uiCbProtocolList[i - 1].SelectedIndex = Convert.ToInt32(strArr2[5]);
+                            uiCbLenList[i - 1].SelectedIndex = Convert.ToInt32(strArr2[6]);
+                        }
                     }
                 }
-
-                sr.Close();
-                fs.Close();
             }
             catch (Exception ex)
             {
@@ -403,21 +401,21 @@ namespace CanConfigSoftware.SunnyUI
                     UILocalizeHelper.SetCH();
                     return;
                 }
-                FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                StreamReader sr = new StreamReader(fs, Encoding.UTF8);
-                // Non-numeric content makes Convert.ToInt32 throw. LanguageIndex then keeps its
-                // previous value and neither SetCH nor SetEN runs.
-                Languages.LanguageIndex = Convert.ToInt32(sr.ReadToEnd().Trim());
-                if (Languages.LanguageIndex == 0)
+                using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (StreamReader sr = new StreamReader(fs, Encoding.UTF8))
                 {
-                    UILocalizeHelper.SetCH();
+                    // Non-numeric content makes Convert.ToInt32 throw. LanguageIndex then keeps its
+                    // previous value and neither SetCH nor SetEN runs.
+                    Languages.LanguageIndex = Convert.ToInt32(sr.ReadToEnd().Trim());
+                    if (Languages.LanguageIndex == 0)
+                    {
+                        UILocalizeHelper.SetCH();
+                    }
+                    else
+                    {
+                        UILocalizeHelper.SetEN();
+                    }
                 }
-                else
-                {
-                    UILocalizeHelper.SetEN();
-                }
-                sr.Close();
-                fs.Close();
             }
             catch (Exception ex)
             {

@@ -1,5 +1,6 @@
 using CanConfigSoftware.SunnyUI.HelperMethod;
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -129,7 +130,7 @@ namespace CanConfigSoftware.SunnyUI
                                         break;
                                     }
                                 }
-                                while (RcvdBufAll[RcvdDataIndextemp] != 0x7A || RcvdBufAll[end_temp] != 0xAA);
+                                while (RcvdBufAll[RcvdDataIndextemp] != 0xAA || RcvdBufAll[end_temp] != 0x7A);
                             }
 
                             // Consumed bytes are set to 0 below, so a zero under the cursor ends
@@ -339,26 +340,22 @@ namespace CanConfigSoftware.SunnyUI
                     return "";
                 string[] strArr = str.Split(' ');
 
-                StringBuilder str1 = new StringBuilder();
+                List<byte> bytearr = new List<byte>();
                 for (int index = 0; index < strArr.Length; ++index)
                 {
 
                     // A zero byte shows as "0", because decoding it would give a NUL character.
                     if (strArr[index].Equals("00"))
                     {
-                        str1.Append("0");
+                        bytearr.Add((byte)'0');
                     }
                     else
                     {
-                        byte[] bytearr = new byte[1];
-                        bytearr[0] = Convert.ToByte(strArr[index], 16);
-
-                        // Each byte is decoded on its own.
-                        var str3 = Encoding.GetEncoding("GB2312").GetString(bytearr);
-                        str1.Append(str3);
+                        bytearr.Add(Convert.ToByte(strArr[index], 16));
                     }
                 }
-                return str1.ToString();
+                // The bytes are decoded together, so a two-byte GB2312 character stays whole.
+                return Encoding.GetEncoding("GB2312").GetString(bytearr.ToArray());
             }
             catch (Exception ex)
             {
@@ -652,12 +649,10 @@ namespace CanConfigSoftware.SunnyUI
                     // In hex mode the line ending is added as the bytes 0D 0A. In text mode it is
                     // added as "\r\n" before encoding.
                     sendStr += uiTMckSendNewLien.Checked ? " 0D 0A" : "";
-                    string[] strDataValues = StringEx.Split(sendStr, " ", false);
+                    string[] strDataValues = StringEx.Split(sendStr, " ", true);
                     sendBytes = new byte[strDataValues.Length];
                     for (int i = 0; i < strDataValues.Length; i++)
                     {
-                        // Empty tokens leave a 0 byte in their slot, so the array length still
-                        // equals the token count.
                         if (string.IsNullOrEmpty(strDataValues[i]))
                             continue;
                         sendBytes[i] = Convert.ToByte(strDataValues[i], 16);

@@ -44,7 +44,7 @@ namespace CanConfigSoftware.SunnyUI
                 // 0 means single send and 1 means loop. Any other index starts nothing.
                 int selIndex = uiTMcbSendMode.SelectedIndex;           //发送方式 0.单词 1.循环
                 // An empty box falls back to 100 ms and one send. Text that is not a number throws
-                // here, the outer catch handles it, and no thread is started.
+                // here, the outer catch turns the buttons back, and no thread is started.
                 int sendInterval = string.IsNullOrEmpty(uiTMtxtSendInterval.Text.Trim()) ? 100 : Convert.ToInt32(uiTMtxtSendInterval.Text.Trim()); //发送间隔
                 int sendTimes = string.IsNullOrEmpty(uiTMtxtSendTimes.Text.Trim()) ? 1 : Convert.ToInt32(uiTMtxtSendTimes.Text.Trim());           //发送次数
                 // This list is taken once, at click time. Checking or unchecking boxes during a
@@ -77,7 +77,7 @@ namespace CanConfigSoftware.SunnyUI
                                         // turned into a 0-based index into uiTMTextBoxList. For
                                         // example, "03" gives index 2.
                                         int txtId = Convert.ToInt32(ckList[j].Text) - 1;
-                                        string str = uiTMTextBoxList[txtId].Text.Trim();
+                                        string str = (string)this.Invoke(new Func<string>(() => uiTMTextBoxList[txtId].Text.Trim()));
                                         if (string.IsNullOrEmpty(str))
                                         {
                                         }
@@ -93,10 +93,10 @@ namespace CanConfigSoftware.SunnyUI
                                                 // example, "01 02" becomes 01 02 0D 0A, which is
                                                 // four bytes.
                                                 str += uiTMckSendNewLien.Checked ? " 0D 0A" : "";
-                                                // Tokens are split on single spaces, and the byte
-                                                // array has one slot per token. "01 A0 FF" gives
-                                                // three bytes.
-                                                string[] hexStr = str.Split(' ');
+                                                // Tokens are split on spaces, empty ones dropped,
+                                                // and the byte array has one slot per token.
+                                                // "01  A0 FF" gives three bytes.
+                                                string[] hexStr = str.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                                                 sendData = new byte[hexStr.Length];
                                                 try
                                                 {
@@ -204,7 +204,7 @@ namespace CanConfigSoftware.SunnyUI
                                                 return;
                                             }
                                             int txtId = Convert.ToInt32(ckList[j].Text) - 1;
-                                            string str = uiTMTextBoxList[txtId].Text.Trim();
+                                            string str = (string)this.Invoke(new Func<string>(() => uiTMTextBoxList[txtId].Text.Trim()));
                                             // In loop mode an empty row shows a warning and is
                                             // skipped. Because the pass repeats, the warning comes
                                             // back on every cycle until the row is filled or
@@ -225,10 +225,10 @@ namespace CanConfigSoftware.SunnyUI
                                                 {
                                                     // The same hex rules apply here as in single mode:
                                                     // CR LF is added as " 0D 0A", tokens are split on
-                                                    // single spaces, and any token that cannot be parsed
+                                                    // spaces, and any token that cannot be parsed
                                                     // drops this row for the current pass.
                                                     str += uiTMckSendNewLien.Checked ? " 0D 0A" : "";
-                                                    string[] hexStr = str.Split(' ');
+                                                    string[] hexStr = str.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                                                     sendData = new byte[hexStr.Length];
                                                     try
                                                     {
@@ -288,6 +288,8 @@ namespace CanConfigSoftware.SunnyUI
             catch (Exception ex)
             {
                 Debug.Print("异常位置：FrmMain ---->> uiTMbtnSend_Click，异常信息：" + ex.Message);
+                uiTMbtnSend.Enabled = true;
+                uiTMbtnStop.Enabled = false;
                 return;
             }
         }
@@ -296,7 +298,7 @@ namespace CanConfigSoftware.SunnyUI
         /// 将数据导出Excel
         /// </summary>
         /// <param name="list"></param>
-        private void TMExportListToExcel(List<TMSendReceiveInfos> list)
+        private bool TMExportListToExcel(List<TMSendReceiveInfos> list)
         {
             //创建Workbook对象
             XSSFWorkbook workBook = new XSSFWorkbook();
@@ -420,7 +422,7 @@ namespace CanConfigSoftware.SunnyUI
                 sfd.Filter = Languages.GetGlobalText("所有文件") + "(*)|*.*";//查找
                 // The timestamp is 14 digits down to the second, so two exports at least one
                 // second apart get different default names.
-                string fileName = Languages.GetGlobalText("调试记录") + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xls";
+                string fileName = Languages.GetGlobalText("调试记录") + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xlsx";
                 sfd.FileName = fileName;
                 // Picking an existing file asks for confirmation before it is replaced.
                 sfd.OverwritePrompt = true; //是否覆盖检测
@@ -428,20 +430,22 @@ namespace CanConfigSoftware.SunnyUI
                 // Cancelling returns without writing anything, and the workbook built above is
                 // dropped.
                 if (sfd.ShowDialog() != DialogResult.OK)
-                    return;
+                    return true;
                 path = sfd.FileName.ToString();
                 // FileMode.Create cuts any existing file to zero length before the workbook is
                 // written.
-                FileStream file = new FileStream(path, FileMode.Create);
-                workBook.Write(file);
-                file.Close();
+                using (FileStream file = new FileStream(path, FileMode.Create))
+                    workBook.Write(file);
                 ShowAskDialog(fileName + Languages.GetGlobalText("导出成功！"), false);
+                return true;
             }
             catch (Exception ex)
             {
-                // A failure while choosing the path or writing the file goes only to debug output.
-                // The user gets no message.
+                // A failure while choosing the path or writing the file is shown, and false keeps
+                // the records.
                 Debug.Print("异常位置：FrmMain >>>> TMExportListToExcel，错误信息：{0}", ex.Message);
+                ShowErrorTip(Languages.GetGlobalText("数据写入失败！"));
+                return false;
             }
         }
         /// <summary>
@@ -490,22 +494,19 @@ namespace CanConfigSoftware.SunnyUI
                 {
                     uiBtnStartRecords.Text = Languages.GetGlobalText("记录数据");
                     tMSRRecordsList.Clear();
+                    pMSRRecordsList.Clear();
                     return;
                 }
                 else
                 {
                     // Tab 0 is transparent mode and exports the TM records. Any other tab exports
-                    // the PM records.
-                    if (uiTabControl1.SelectedIndex == 0)
-                    {
-                        TMExportListToExcel(tMSRRecordsList);
-                    }
-                    else
-                    {
-                        PMExportListToExcel(pMSRRecordsList);
-                    }
+                    // the PM records. A failed write keeps the records and the button, so stopping
+                    // again retries the export.
+                    if (!(uiTabControl1.SelectedIndex == 0 ? TMExportListToExcel(tMSRRecordsList) : PMExportListToExcel(pMSRRecordsList)))
+                        return;
                     uiBtnStartRecords.Text = Languages.GetGlobalText("记录数据");
                     tMSRRecordsList.Clear();
+                    pMSRRecordsList.Clear();
                 }
             }
         }
@@ -527,7 +528,7 @@ namespace CanConfigSoftware.SunnyUI
         /// 将数据导出Excel
         /// </summary>
         /// <param name="list"></param>
-        private void PMExportListToExcel(List<PMSendReceiveInfos> list)
+        private bool PMExportListToExcel(List<PMSendReceiveInfos> list)
         {
             //创建Workbook对象
             XSSFWorkbook workBook = new XSSFWorkbook();
@@ -667,22 +668,24 @@ namespace CanConfigSoftware.SunnyUI
                 string path = string.Empty;
                 sfd.Title = Languages.GetGlobalText("请选择保存文件路径");
                 sfd.Filter = Languages.GetGlobalText("所有文件") + "(*)|*.*";//查找
-                string fileName = Languages.GetGlobalText("CAN收发记录") + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xls";
+                string fileName = Languages.GetGlobalText("CAN收发记录") + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xlsx";
                 sfd.FileName = fileName;
                 sfd.OverwritePrompt = true; //是否覆盖检测
                 sfd.RestoreDirectory = true;
                 if (sfd.ShowDialog() != DialogResult.OK)
-                    return;
+                    return true;
                 path = sfd.FileName.ToString();
-                FileStream file = new FileStream(path, FileMode.Create);
-                workBook.Write(file);
-                file.Close();
+                using (FileStream file = new FileStream(path, FileMode.Create))
+                    workBook.Write(file);
                 ShowSuccessTip(fileName + Languages.GetGlobalText("导出成功！"), 1000);
+                return true;
             }
             catch (Exception ex)
             {
-                // A write failure goes only to debug output, and no success tip is shown.
+                // A write failure is shown instead of the success tip, and false keeps the records.
                 Debug.Print("异常位置：FrmMain >>>> PMExportListToExcel，错误信息：{0}", ex.Message);
+                ShowErrorTip(Languages.GetGlobalText("数据写入失败！"));
+                return false;
             }
         }
         /// <summary>

@@ -455,8 +455,11 @@ namespace CanConfigSoftware.SunnyUI
             catch (Exception ex)
             {
                 // This catch only covers the parsing done on the UI thread, such as non-numeric
-                // interval or count text. Exceptions inside the started threads do not reach it.
+                // interval or count text, and turns the buttons back. Exceptions inside the
+                // started threads do not reach it.
                 Debug.Print("异常位置：FrmMain ---->> uiPMbtnSend_Click，异常信息：" + ex.Message);
+                uiPMbtnSend.Enabled = true;
+                uiPMbtnStop.Enabled = false;
             }
         }
         /// <summary>

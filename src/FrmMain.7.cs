@@ -119,6 +119,8 @@ namespace CanConfigSoftware.SunnyUI
                     catch
                     {
                         ShowWarningTip(Languages.GetGlobalText("串口打开失败，请检查是否存在或已被打开！"), 1000, true);
+                        uiSActive.Active = false;
+                        return;
                     }
 
                     /* 开启时都默认为普通模式 */

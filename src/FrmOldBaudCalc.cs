@@ -58,7 +58,15 @@ namespace CanConfigSoftware.SunnyUI
 
         private void uiBtnCalc_Click(object sender, EventArgs e)
         {
-            CalcCanBaud();
+            try
+            {
+                CalcCanBaud();
+            }
+            catch (Exception)
+            {
+                // 输入的波特率或误差不是数字
+                ShowWarningTip(Languages.GetGlobalText("请输入正确的取值范围！"), 1000, true);
+            }
         }
 
         private void CalcCanBaud()
@@ -67,7 +75,7 @@ namespace CanConfigSoftware.SunnyUI
             // the order of ClockList, which replaces the designer's items.
             ulong clock = (ulong)(uiCbClock1.SelectedIndex.Equals(0) ? 48000000 : 60000000);
             // The speed is entered in kbps and passed in bps: "500" becomes 500000. This combo box
-            // is editable, so non-numeric text throws here.
+            // is editable, so non-numeric text throws here, and the click handler warns.
             uint baud = (uint)(Convert.ToInt32(uiCbBaud1.Text) * 1000);
             uint sjw = Convert.ToUInt32(uiCbSjw1.Text);
             uint diff = (uint)(Convert.ToDouble(uiTxtErr1.Text) * 1000);

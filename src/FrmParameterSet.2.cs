@@ -385,9 +385,8 @@ namespace CanConfigSoftware.SunnyUI
         {
             var value = 10000 / Convert.ToDouble(uicbTMBaudRate.Text) * 2;
             // The rounding works on text: the integer part is taken before the '.' and the
-            // fraction after it. This relies on the current culture writing the double with a '.'
-            // separator.
-            var subVal = value.ToString().Split('.');
+            // fraction after it, written in the invariant culture.
+            var subVal = value.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
             // A fraction like "0833" parses to 833, which is > 0, so one is added to the integer
             // part. "0" or no fraction leaves the integer part as it is.
             if (subVal.Length > 1 && Convert.ToDouble(subVal[1]) > 0)

@@ -21,6 +21,8 @@ public partial class FrmParameterSet : UIForm
     {
         ShowTips("正在写入数据......");
         DelayTimes(100);
+        // Set when a value fails to convert part way, so the end shows failure, not success.
+        bool writeFailed = false;
         //进入配置模式
         byte[] data = Encoding.GetEncoding("GB2312").GetBytes("+++");
         // "+++" is sent without CR LF. An empty reply or one containing ERROR counts as failure.
@@ -51,12 +53,14 @@ public partial class FrmParameterSet : UIForm
                     //接收ID
                     string strID = uiTxtFrameID.Text.Trim();
                     // Only an empty field stops the write here, before any setting is sent.
-                    // strFrameType comes from SelectedIndex, so it is never empty. This return
-                    // also skips the exit commands at the end of the method.
+                    // strFrameType comes from SelectedIndex, so it is never empty. The module is
+                    // taken back to data mode before the return.
                     if (string.IsNullOrEmpty(strBaudRate) || string.IsNullOrEmpty(strRecDataExpireTime) ||
                     string.IsNullOrEmpty(strSendDataExpireTime) || string.IsNullOrEmpty(strCanBaud) || string.IsNullOrEmpty(strFrameType) || string.IsNullOrEmpty(strID))
                     {
                         ShowWarningTip(HelperMethod.Languages.GetGlobalText("请先读取参数！"), 1000, true);
+                        FrmMain.spd.AutoSendCmd(Encoding.GetEncoding("GB2312").GetBytes("+++"));
+                        FrmMain.spd.AutoSendCmd(Encoding.GetEncoding("GB2312").GetBytes("ATO\r\n"));
                         return;
                     }
                     //接收帧超时时间
@@ -171,10 +175,10 @@ public partial class FrmParameterSet : UIForm
                 }
                 catch (Exception e1)
                 {
-                    // Any conversion or port exception in simple mode ends up here and is only
-                    // printed. Execution then continues with the exit sequence and the success tip
-                    // below.
+                    // Any conversion or port exception in simple mode ends up here. Execution then
+                    // continues with the exit sequence, and the failure tip is shown at the end.
                     Debug.Print("异常位置FrmParameterConfig ---->> uiBtnWrite_Click。精简模式,异常信息" + e1.Message);
+                    writeFailed = true;
                 }
             }
             else
@@ -500,10 +504,11 @@ public partial class FrmParameterSet : UIForm
                 }
                 catch (Exception e1)
                 {
-                    // Any conversion or port exception in professional mode ends up here and is
-                    // only printed. Execution then continues with the exit sequence and the
-                    // success tip below.
+                    // Any conversion or port exception in professional mode ends up here. Execution
+                    // then continues with the exit sequence, and the failure tip is shown at the
+                    // end.
                     Debug.Print("异常位置FrmParameterConfig ---->> uiBtnWrite_Click。专业模式,异常信息" + e1.Message);
+                    writeFailed = true;
                 }
             }
 
@@ -517,11 +522,11 @@ public partial class FrmParameterSet : UIForm
             recData = FrmMain.spd.AutoSendCmd(data);
             if (string.IsNullOrEmpty(recData) || recData.Contains("ERROR"))
             {
-                // An ATO failure only warns, and the success tip below is still shown.
+                // An ATO failure only warns, and the tip below is still shown.
                 ShowWarningTip(HelperMethod.Languages.GetGlobalText("进入数据模式失败！"), 1000, true);
             }
 
-            ShowTips("数据写入成功！");
+            ShowTips(writeFailed ? "数据写入失败！" : "数据写入成功！");
         }
     }
 
@@ -613,9 +618,9 @@ public partial class FrmParameterSet : UIForm
         // The interval is 20000 divided by the serial rate, rounded up to a whole number. For
         // example, 9600 gives 2.083 and is shown as 3, and 115200 gives 0.174 and is shown as 1.
         double timeV = 10000.0 / Convert.ToDouble(uiCbPMBaudRate.Text) * 2.0;
-        string[] val = timeV.ToString().Split('.');
+        string[] val = timeV.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
         // A nonzero part after the point rounds the integer part up by one.
-        if (Convert.ToDouble(val[1]) > 0)
+        if (val.Length > 1 && Convert.ToDouble(val[1]) > 0)
         {
             uitxtPMRecInterval.Text = (Convert.ToInt32(val[0]) + 1).ToString();
         }

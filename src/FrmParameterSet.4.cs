@@ -197,24 +197,21 @@ namespace CanConfigSoftware.SunnyUI
                 }
                 localFilePath = save.FileName.ToString();
 
-                FileStream fs = new FileStream(localFilePath, FileMode.Create);
-                StreamWriter sw = new StreamWriter(fs);
-
-                // The trailing comma is trimmed only at the very end of the text. Import trims
-                // part 0 itself, because that part ends in ",|". WriteLine's newline is removed by
-                // Trim() on import.
-                sw.WriteLine(sbConfig.ToString().TrimEnd(','));
-                sw.Flush();
-                sw.Close();
-                fs.Close();
-                fs.Close();
+                using (FileStream fs = new FileStream(localFilePath, FileMode.Create))
+                using (StreamWriter sw = new StreamWriter(fs))
+                {
+                    // The trailing comma is trimmed only at the very end of the text. Import trims
+                    // part 0 itself, because that part ends in ",|". WriteLine's newline is removed
+                    // by Trim() on import.
+                    sw.WriteLine(sbConfig.ToString().TrimEnd(','));
+                    sw.Flush();
+                }
                 ShowSuccessTip(cfgFileName + Languages.GetGlobalText("导出成功！"), 1000, true);
             }
             catch (Exception ex)
             {
-                // Errors are only printed to the debug output, so a failed export gives the user
-                // no message.
                 Debug.Print("异常位置FrmParameterConfig --> uiBtnExport_Click，错误信息{0}", ex.Message);
+                ShowErrorTip(Languages.GetGlobalText("数据写入失败！"), 1000, true);
 
             }
 
@@ -234,14 +231,16 @@ namespace CanConfigSoftware.SunnyUI
                 if (File.Exists(filePath))
                 {
                     // Sharing ReadWrite lets a file that another program still holds open be read.
-                    FileStream fst = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite,
+                    FileStream fst = new FileStream(filePath, FileMode.Open, FileAccess.Read,
                         FileShare.ReadWrite);
 
                     StreamReader sr = new StreamReader(fst, Encoding.UTF8);
 
-                    // A value that fails to convert throws and is caught below. Controls set
-                    // before that value keep their new values.
+                    // A value that fails to convert throws and is caught below with the content
+                    // error tip. Controls set before that value keep their new values. The file
+                    // is closed once it is read.
                     String fileContent = sr.ReadToEnd().Trim();
+                    sr.Close();
                     if (string.IsNullOrEmpty(fileContent))
                         return;
                     // Only the part before '|' is read here. The trailing comma is trimmed so the
@@ -429,7 +428,7 @@ namespace CanConfigSoftware.SunnyUI
             catch (Exception ex)
             {
                 Debug.Print("异常位置FrmParameterConfig --> uiBtnExport_Click，错误信息{0}", ex.Message);
-
+                ShowErrorTip(Languages.GetGlobalText("文件内容错误，请检查文件内容！"), 1000, true);
             }
         }
 

@@ -711,9 +711,9 @@ namespace CanConfigSoftware.SunnyUI
             }
             catch (Exception ex)
             {
-                // Debug.Print is compiled only when DEBUG is defined, so in a release build the
-                // exception leaves no trace at all.
+                // A reply that cannot be parsed shows the read failure, as the other failed steps do.
                 Debug.Print("异常位置：FrmParameterConfig --->>> ReadParamInfo，异常信息：" + ex.Message);
+                ShowTips("数据读取失败！");
             }
         }
 

@@ -116,6 +116,7 @@ namespace CanConfigSoftware.SunnyUI
             catch (Exception ex)
             {
                 Debug.Print("异常信息：{0}", ex.Message);
+                ClearProgress(0, false); // 发送失败即升级失败
                 return false;
             }
         }
@@ -357,7 +358,7 @@ namespace CanConfigSoftware.SunnyUI
                         SendByte(configPassword3, HelperMethod.enExeStatus.GETVERASK2);
                         break;
                     case HelperMethod.enExeStatus.GETVERASK2: // 获取升级后的版本信息
-                        HelperMethod.DelegateMethod.curDevVer = msg.Split(':')[1].Trim();
+                        if (msg.Contains(":")) HelperMethod.DelegateMethod.curDevVer = msg.Split(':')[1].Trim();
 
                         HelperMethod.DelegateMethod.ShowDevVerInfo?.Invoke(HelperMethod.DelegateMethod.curDevVer);
                         

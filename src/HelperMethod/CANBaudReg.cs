@@ -57,9 +57,10 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                 brp = canBaudReg & 0x3FF;
 
                 baudValue = CANControllerClock / ((tsjw + tbs1 + tbs2) * brp);
-                ciaVal = (tsjw + tbs1) / (tsjw + tbs1 + tbs2);
+                // Sample point in tenths of a percent, as in CanLibrary2: 14 of 16 gives 875.
+                ciaVal = (tsjw + tbs1) * 1000 / (tsjw + tbs1 + tbs2);
                 calcClockValue = brp * (tsjw + tbs1 + tbs2) * baudValue;
-                clockErr = 1 - CANControllerClock / calcClockValue;
+                clockErr = 1 - (double)CANControllerClock / calcClockValue;
 
                 // This is a plain fraction, not the 1/100000 scale.
                 var errorRate = Math.Abs(1d - baudValue / (double)actualCANBaudRate);

@@ -102,11 +102,11 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             // 实际波特率计算: 60000000 / ((Tsjw + Tbs1 + Tbs2) * BPR)
             baudValue = CANControllerClock / ((tsjw + tbs1 + tbs2) * brp); // 计算CAN实际波特率
 
-            ciaVal = (tsjw + tbs1) / (tsjw + tbs1 + tbs2); // 计算采样点
+            ciaVal = (tsjw + tbs1) * 1000 / (tsjw + tbs1 + tbs2); // 计算采样点（千分比，875 即 87.5%）
 
             // 主控芯片60M时钟实际输出值 = BRP * ((Tsjw + Tbs1 + Tbs2) * 实际波特率)
             calcClockValue = brp * (tsjw + tbs1 + tbs2) * baudValue;
-            clockErr = 1 - (CANControllerClock / calcClockValue); // 主CPU理论值和计算值的差异
+            clockErr = 1 - ((double)CANControllerClock / calcClockValue); // 主CPU理论值和计算值的差异
 
             double errust = (double)baudValue;
 

@@ -332,8 +332,8 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                         continue;
                     }
 
-                    // 保存符合要求的组分参数
-                    if ((Tsjw > 0) && (Tbs1Val > 0) && (b > 0) && (i) > 0)
+                    // 保存符合要求的组分参数；表满（GROUP_NUM 组）后不再保存
+                    if ((Tsjw > 0) && (Tbs1Val > 0) && (b > 0) && (i) > 0 && xCanParam.Index < GROUP_NUM)
                     {
                         xCanParam.Param[xCanParam.Index].Tsjw = Tsjw;
                         xCanParam.Param[xCanParam.Index].BS1 = (uint)Tbs1Val;

@@ -122,10 +122,11 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
         public void StopDataRecThread()
         {
             if (cDataRecThread == null) return;
-            // The field is cleared after the abort, so StartDataRecThread can create a fresh
-            // thread.
-            cDataRecThread.Abort();
+            // The field is cleared before the abort, so StartDataRecThread can create a fresh
+            // thread even when the receive thread aborts itself.
+            Thread thread = cDataRecThread;
             cDataRecThread = null;
+            thread.Abort();
         }
         #endregion
 
@@ -288,7 +289,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             // paired, and replies from concurrent callers cannot mix.
             lock (serialLockObj)
             {
-                AutoSendByte(bytes);
+                if (!AutoSendByte(bytes)) return null;
 
                 // The wait starts only after the output buffer has drained, so time spent
                 // transmitting is not taken from the reply window.
@@ -349,7 +350,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             byte[] recBuf = null;
             lock (serialLockObj)
             {
-                AutoSendByte(sendBytes);
+                if (!AutoSendByte(sendBytes)) return "";
 
                 while (sPort.BytesToWrite > 0)
                 {
@@ -380,7 +381,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             byte[] recBuf = null;
             lock (serialLockObj)
             {
-                AutoSendByte(sendBuf);
+                if (!AutoSendByte(sendBuf)) return null;
 
                 while (sPort.BytesToWrite > 0)
                 {

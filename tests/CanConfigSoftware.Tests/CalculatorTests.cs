@@ -18,6 +18,10 @@ namespace CanConfigSoftware.Tests
                 DelegateMethod.ShowTipStr = (a, d) => { ad = a; dd = d; };
                 var frm = new FrmBaudCalculator();
                 frm.Show();
+                // A rate that is not a number warns instead of throwing out of the click.
+                Ui.Find<UIComboBox>(frm, "uiCbBaud1").Text = "abc";
+                Ui.Find<UISymbolButton>(frm, "uiBtnCalc").PerformClick();
+                Assert.True(Ui.TipShown("请输入正确的取值范围！"));
                 Ui.Find<UIComboBox>(frm, "uiCbBaud1").Text = "500";
                 Ui.Find<UIComboBox>(frm, "uiCbBaud2").Text = "2000";
                 Ui.Find<UISymbolButton>(frm, "uiBtnCalc").PerformClick();
@@ -53,6 +57,10 @@ namespace CanConfigSoftware.Tests
                 DelegateMethod.ShowTipStr = (a, d) => { ad = a; dd = d; };
                 var frm = new FrmOldBaudCalc();
                 frm.Show();
+                Ui.Find<UITextBox>(frm, "uiTxtErr1").Text = "";
+                Ui.Find<UISymbolButton>(frm, "uiBtnCalc").PerformClick();
+                Assert.True(Ui.TipShown("请输入正确的取值范围！"));
+                Ui.Find<UITextBox>(frm, "uiTxtErr1").Text = "0.05";
                 Ui.Find<UIComboBox>(frm, "uiCbBaud1").Text = "250";
                 Ui.Find<UISymbolButton>(frm, "uiBtnCalc").PerformClick();
 
@@ -75,6 +83,11 @@ namespace CanConfigSoftware.Tests
             Assert.Equal(0, reg.CalcBaudRegValue(500000));
             Assert.Equal(("1", "13", "2", "6"), (reg.Tsjw, reg.Tbs1, reg.Tbs2, reg.BRP));
             Assert.Equal(500000u, reg.BaudValue);
+            // Sample point in tenths of a percent: (1 + 13) of 16 quanta.
+            Assert.Equal(875u, reg.CiaVal);
+            var reg2 = new CANBaudReg2();
+            Assert.Equal(0, reg2.CalcBaudRegValue(250000));
+            Assert.InRange(reg2.CiaVal, 700u, 1000u);
 
             Assert.Equal(1, new CANBaudReg().CalcBaudRegValue(7000000));
         }

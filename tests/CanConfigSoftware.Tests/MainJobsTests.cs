@@ -78,6 +78,11 @@ namespace CanConfigSoftware.Tests
                 Assert.True(Ui.TipShown("数据不能为空！"));
                 Ui.WaitFor(() => false, 300);
                 Assert.Equal(4, grid.Rows.Count);
+
+                // A two-byte GB2312 character turns back whole.
+                row.Text = "D6 D0";
+                hex.Checked = false;
+                Assert.Equal("中", row.Text);
             });
         }
 
@@ -95,15 +100,23 @@ namespace CanConfigSoftware.Tests
                 Ui.Find<UICheckBox>(frm, "uiTMck01").Checked = true;
                 Ui.Find<UICheckBox>(frm, "uiTMck02").Checked = true;
                 Ui.Find<UITextBox>(frm, "uiTMtxt01").Text = "01";
-                Ui.Find<UITextBox>(frm, "uiTMtxt02").Text = "02";
+                Ui.Find<UITextBox>(frm, "uiTMtxt02").Text = "02  0B";
                 Ui.Find<UITextBox>(frm, "uiTMtxtSendTimes").Text = "2";
-                Ui.Find<UITextBox>(frm, "uiTMtxtSendInterval").Text = "20";
+                // An interval that is not a number sends nothing and leaves Send usable.
+                Ui.Find<UITextBox>(frm, "uiTMtxtSendInterval").Text = "x";
                 var send = Ui.Find<UIButton>(frm, "uiTMbtnSend");
+                send.PerformClick();
+                Assert.True(send.Enabled);
+                Ui.Find<UITextBox>(frm, "uiTMtxtSendInterval").Text = "20";
+                Ui.Find<UIHeaderButton>(frm, "uiBtnShowLogs").PerformClick();
+                var logs = Ui.Find<UITextBox>(Ui.OpenForm<FrmLogs>(), "uiTxtLogs");
                 send.PerformClick();
                 Assert.True(Ui.WaitFor(() => send.Enabled));
                 Ui.WaitFor(() => false, 500);
                 var sent = grid.Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells["tType"].Value == "发送").Select(r => (string)r.Cells["tDataHEX"].Value);
-                Assert.Equal(new[] { "01", "01", "02", "02" }, sent);
+                Assert.Equal(new[] { "01", "01", "02  0B", "02  0B" }, sent);
+                // The doubled space adds no byte.
+                Assert.Contains(logs.Text.Split(new[] { "\r\n" }, StringSplitOptions.None), l => l.EndsWith("发送：02 0B"));
 
                 Ui.Find<UIComboBox>(frm, "uiTMcbSendMode").SelectedIndex = 1;
                 send.PerformClick();
@@ -179,8 +192,12 @@ namespace CanConfigSoftware.Tests
                 Ui.Find<UITextBox>(frm, "uiPMtxtFrameID02").Text = "02";
                 Ui.Find<UITextBox>(frm, "uiPMtxt02").Text = "BB";
                 Ui.Find<UITextBox>(frm, "uiPMtxtSendTimes").Text = "2";
-                Ui.Find<UITextBox>(frm, "uiPMtxtSendInterval").Text = "20";
+                // An interval that is not a number sends nothing and leaves Send usable.
+                Ui.Find<UITextBox>(frm, "uiPMtxtSendInterval").Text = "x";
                 var send = Ui.Find<UIButton>(frm, "uiPMbtnSend");
+                send.PerformClick();
+                Assert.True(send.Enabled);
+                Ui.Find<UITextBox>(frm, "uiPMtxtSendInterval").Text = "20";
                 var sent = grid.Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells["pType"].Value == "发送").Select(r => (string)r.Cells["pFrameID"].Value);
                 send.PerformClick();
                 Assert.True(Ui.WaitFor(() => send.Enabled && sent.Count() == 4));
@@ -345,6 +362,18 @@ namespace CanConfigSoftware.Tests
                 Ui.WhenShown(f => f.Name == "UIAskForm", f => { Ui.AnswerFileDialog(path); ((Button)f.Controls["btnOK"]).PerformClick(); });
                 record.PerformClick();
                 Assert.Equal(new[] { "00 00 00 30" }, RecordedIds(path));
+
+                // A file that cannot be written is reported, and the rows stay for the next try.
+                record.PerformClick();
+                DelegateMethod.ProcessReceiveInfo(Frame(0x40, 4));
+                Ui.WhenShown(f => f.Name == "UIAskForm", f => { Ui.AnswerFileDialog("/proc/can-record.xlsx"); ((Button)f.Controls["btnOK"]).PerformClick(); });
+                record.PerformClick();
+                Assert.True(Ui.TipShown("数据写入失败！"));
+                Assert.Equal("停止记录", record.Text);
+                System.IO.File.Delete(path);
+                Ui.WhenShown(f => f.Name == "UIAskForm", f => { Ui.AnswerFileDialog(path); ((Button)f.Controls["btnOK"]).PerformClick(); });
+                record.PerformClick();
+                Assert.Equal(new[] { "00 00 00 40" }, RecordedIds(path));
 
                 // The debug-assistant tab exports its own rows.
                 Ui.Find<UITabControl>(frm, "uiTabControl1").SelectedIndex = 0;

@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using CanConfigSoftware.SunnyUI;
 using CanConfigSoftware.SunnyUI.HelperMethod;
@@ -72,6 +74,11 @@ namespace CanConfigSoftware.Tests
                 Assert.EndsWith("数据读取完成！", T(f, "uilblTips"));
                 Assert.Equal(("20", "30", "250", "00 00 01 23"), (T(f, "uitxtTMRecInterval"), T(f, "uitxtTMSendInterval"), T(f, "uiCbSMBaudAd"), T(f, "uiTxtFrameID")));
                 Assert.Equal(1, Index(f, "uiCbFrameType"));
+
+                // An ID that is not hex stops the write, which is then reported as failed.
+                Set(f, "uiTxtFrameID", "XY");
+                Press(f, "uiBtnWrite");
+                Assert.EndsWith("数据写入失败！", T(f, "uilblTips"));
             });
         }
     
@@ -96,6 +103,23 @@ namespace CanConfigSoftware.Tests
                 Press(f, "uiBtnSMode");
                 Assert.True(f.Controls.Find("uiPPMode", true)[0].Visible);
                 Assert.Equal(("15", 1, "0D"), (T(f, "uitxtPMRecInterval"), Index(f, "uiCbWorkMode1"), T(f, "uitxtTail")));
+
+                Set(f, "uitxtTail", "ZZ");
+                Press(f, "uiBtnWrite");
+                Assert.EndsWith("数据写入失败！", T(f, "uilblTips"));
+
+                // The receive interval is rounded up the same under a culture with a decimal comma.
+                var culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    Select(f, "uiCbPMBaudRate", 0);
+                    Assert.Equal("9", T(f, "uitxtPMRecInterval"));
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
             }, mode: 1);
         }
 

@@ -1,5 +1,6 @@
 using System.IO.Ports;
 using System.Linq;
+using System.Threading;
 using CanConfigSoftware.SunnyUI.HelperMethod;
 using Xunit;
 
@@ -28,6 +29,8 @@ namespace CanConfigSoftware.Tests
             Assert.Empty(reg.OldCalcBaudRegValue(48000000, 500000, 5, 500));
             Assert.NotEmpty(reg.NewCalcBaudRegValue(60000000, 500000, 5, 500));
             Assert.Empty(reg.NewCalcBaudRegValue(60000000, 500000, 9, 500));
+            // A low rate with a loose allowance passes more settings than the table holds.
+            Assert.Equal(10240, reg.NewCalcBaudRegValue(60000000, 3000, 1, 100000).Count);
         }
 
         [Fact]
@@ -46,6 +49,32 @@ namespace CanConfigSoftware.Tests
             finally
             {
                 Languages.LanguageIndex = 0;
+            }
+        }
+
+        [Fact]
+        public void AClosedPortAnswersEmptyAndALostPortLetsTheReceiveThreadStartAgain()
+        {
+            var spd = new SerialPortMethod();
+            Assert.Equal("", spd.AutoSendCmd(new byte[] { 0x2B }));
+            spd.SetSerialPortParam("/dev/ttyUSB7", 9600, 8, StopBits.One, Parity.None);
+            Assert.Null(spd.ParameterConfig(new byte[] { 0x2B }));
+            Assert.Null(spd.AutoSendBuf(new byte[] { 0x2B }));
+
+            // The receive thread on a port that is not open reports it lost and stops itself.
+            var lost = 0;
+            var shown = DelegateMethod.ShowTipsInfo;
+            DelegateMethod.ShowTipsInfo = msg => Interlocked.Increment(ref lost);
+            try
+            {
+                spd.StartDataRecThread();
+                Assert.True(SpinWait.SpinUntil(() => lost == 1 && spd.cDataRecThread == null, 5000));
+                spd.StartDataRecThread();
+                Assert.True(SpinWait.SpinUntil(() => lost == 2, 5000));
+            }
+            finally
+            {
+                DelegateMethod.ShowTipsInfo = shown;
             }
         }
 
