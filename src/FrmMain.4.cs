@@ -338,7 +338,7 @@ namespace CanConfigSoftware.SunnyUI
             {
                 if (string.IsNullOrEmpty(str))
                     return "";
-                string[] strArr = str.Split(' ');
+                string[] strArr = str.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
                 List<byte> bytearr = new List<byte>();
                 for (int index = 0; index < strArr.Length; ++index)

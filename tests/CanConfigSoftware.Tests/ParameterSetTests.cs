@@ -75,8 +75,8 @@ namespace CanConfigSoftware.Tests
                 Assert.Equal(("20", "30", "250", "00 00 01 23"), (T(f, "uitxtTMRecInterval"), T(f, "uitxtTMSendInterval"), T(f, "uiCbSMBaudAd"), T(f, "uiTxtFrameID")));
                 Assert.Equal(1, Index(f, "uiCbFrameType"));
 
-                // An ID that is not hex stops the write, which is then reported as failed.
-                Set(f, "uiTxtFrameID", "XY");
+                // An ID of more than eight hex digits stops the write, which is then reported as failed.
+                Set(f, "uiTxtFrameID", "1 23 45 67 89");
                 Press(f, "uiBtnWrite");
                 Assert.EndsWith("数据写入失败！", T(f, "uilblTips"));
             });
