@@ -653,8 +653,6 @@ namespace CanConfigSoftware.SunnyUI
                     sendBytes = new byte[strDataValues.Length];
                     for (int i = 0; i < strDataValues.Length; i++)
                     {
-                        if (string.IsNullOrEmpty(strDataValues[i]))
-                            continue;
                         sendBytes[i] = Convert.ToByte(strDataValues[i], 16);
                     }
                     sendStr1 = sendStr;

@@ -102,8 +102,6 @@ namespace CanConfigSoftware.SunnyUI
                                                 {
                                                     for (int i = 0; i < hexStr.Length; i++)  //输入的数据，字符和数组之间赋值转换
                                                     {
-                                                        if (string.IsNullOrEmpty(hexStr[i])) continue;
-
                                                         // Each token is read as base 16. One or two digits
                                                         // work, so "A" gives 10 and "FF" gives 255. Three
                                                         // digits such as "100" overflow a byte and throw,
@@ -234,7 +232,6 @@ namespace CanConfigSoftware.SunnyUI
                                                     {
                                                         for (int i = 0; i < hexStr.Length; i++)  //输入的数据，字符和数组之间赋值转换
                                                         {
-                                                            if (string.IsNullOrEmpty(hexStr[i])) continue;
                                                             sendData[i] = Convert.ToByte(hexStr[i], 16);
                                                         }
                                                     }

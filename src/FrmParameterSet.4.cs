@@ -411,9 +411,6 @@ namespace CanConfigSoftware.SunnyUI
                         return;
                     }
 
-                    sr.Close();
-                    fst.Close();
-
                     ShowSuccessTip($"{filePath} {Languages.GetGlobalText("导入成功！")}", 1000, true);
 
                 }
