@@ -1,14 +1,5 @@
 namespace CanConfigSoftware.SunnyUI.HelperMethod
 {
-    using CanConfigSoftware;
-    using CanConfigSoftware.SunnyUI;
-    using CanConfigSoftware.SunnyUI.Properties;
-    using System.CodeDom.Compiler;
-    using System.Diagnostics.CodeAnalysis;
-    using System.IO.Ports;
-    using System.Runtime.CompilerServices;
-    using System.Windows.Forms;
-
     /// <summary>
     /// One row of baud-rate timing results. All fields except Id are already text; Id is the row's
     /// one-based position in the list.

@@ -1,13 +1,8 @@
 namespace CanConfigSoftware.SunnyUI.HelperMethod
 {
-    using CanConfigSoftware;
-    using CanConfigSoftware.SunnyUI;
-    using CanConfigSoftware.SunnyUI.Properties;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
-    using System.IO.Ports;
-    using System.Windows.Forms;
 
     /// <summary>
     /// Holds the timing fields decoded by the last successful CalcBaudRegValue call.
@@ -108,13 +103,11 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             calcClockValue = brp * (tsjw + tbs1 + tbs2) * baudValue;
             clockErr = 1 - ((double)CANControllerClock / calcClockValue); // 主CPU理论值和计算值的差异
 
-            double errust = (double)baudValue;
-
             // Relative error is only printed. A computed 240000 against a requested 250000 gives
             // 0.0400.
-            errust = Math.Abs(1 - ((double)baudValue / (double)actualCANBaudRate));
+            double errorRate = Math.Abs(1 - ((double)baudValue / actualCANBaudRate));
 
-            Debug.Print(string.Format("波特率计算误差为：{0:F4}", errust));
+            Debug.Print(string.Format("波特率计算误差为：{0:F4}", errorRate));
 
             // Zero is returned only after every field has been updated.
             return 0;

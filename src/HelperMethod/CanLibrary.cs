@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using System.Runtime.Serialization.Formatters;
 
 namespace CanConfigSoftware.SunnyUI.HelperMethod
 {
@@ -52,8 +51,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
         /// </summary>
         private const ulong CAN_CLOCK_FREQUENCY = 48000000;
         /// <summary>
-        /// Sample-point window in tenths of a percent. The search repeats these bounds as the
-        /// literals 850 and 900, so changing the constants alone changes nothing.
+        /// Sample-point window in tenths of a percent.
         /// </summary>
         private const int CIA_MIN_VAL = 850;
         private const int CIA_MAX_VAL = 900;
@@ -97,7 +95,6 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
         public uint CalcCANBaud(uint actualBaudVal)
         {
             CAN_PARAM xCanParam = new CAN_PARAM();
-            CAN_BAUD_PARAM tmp = new CAN_BAUD_PARAM();
             uint canBaudReg = 0;
 
             // 变量初始化不可缺少
@@ -124,62 +121,61 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                 }
 
                 ulong calcBaudVal = CALC_BAUD((uint)timeUnitVal, (uint)i);
-                ulong tmpBaudErr1 = CALC_BAUD_ERROR((uint)calcBaudVal, actualBaudVal);
-                ulong tmpBaudErr2 = CalcBaudError((uint)calcBaudVal, actualBaudVal);
+                ulong baudErr = CalcBaudError((uint)calcBaudVal, actualBaudVal);
 
                 // Example: 48,000,000 / (500,000 * 5) = 19.2 gives T = 19 and 505,263 baud. That
                 // is an error of 1052, which fails the 500 limit.
-                if (tmpBaudErr2 > BAUD_PARAM_ERROR)
+                if (baudErr > BAUD_PARAM_ERROR)
                 {
                     continue;
                 }
 
-                for (uint a = 1; a <= 4; a++)
+                for (uint a = TSJW_MIN_VAL; a <= TSJW_MAX_VAL; a++)
                 {
-                    for (uint b = 1; b <= 8; b++)
+                    for (uint b = TBS2_MIN_VAL; b <= TBS2_MAX_VAL; b++)
                     {
                         // When a + b exceeds T, the subtraction wraps and the uint cast leaves a
-                        // value above 16, which the check below rejects.
+                        // value above TBS1_MAX_VAL, which the check below rejects.
                         uint Tbs1Val = (uint)(timeUnitVal - a - b);
 
-                        if (a > 4)
+                        if (a > TSJW_MAX_VAL)
                         {
                             continue;
                         }
 
-                        if (a < 1)
+                        if (a < TSJW_MIN_VAL)
                         {
                             continue;
                         }
 
-                        if (Tbs1Val > 16)
+                        if (Tbs1Val > TBS1_MAX_VAL)
                         {
                             continue;
                         }
 
-                        if (Tbs1Val < 1)
+                        if (Tbs1Val < TBS1_MIN_VAL)
                         {
                             continue;
                         }
 
-                        if (b > 8)
+                        if (b > TBS2_MAX_VAL)
                         {
                             continue;
                         }
 
-                        if (b < 1)
+                        if (b < TBS2_MIN_VAL)
                         {
                             continue;
                         }
 
                         ulong ciaVal = CALC_CIA_VAL(a, Tbs1Val, b);
 
-                        if (ciaVal > 900)
+                        if (ciaVal > CIA_MAX_VAL)
                         {
                             continue;
                         }
 
-                        if (ciaVal < 850)
+                        if (ciaVal < CIA_MIN_VAL)
                         {
                             continue;
                         }
@@ -205,11 +201,11 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                         }
 
                         // index is both the hit count and the next free slot.
-                        xCanParam.Param[xCanParam.index].Tsjw = (uint)a;
-                        xCanParam.Param[xCanParam.index].BS1 = (uint)Tbs1Val;
-                        xCanParam.Param[xCanParam.index].BS2 = (uint)b;
+                        xCanParam.Param[xCanParam.index].Tsjw = a;
+                        xCanParam.Param[xCanParam.index].BS1 = Tbs1Val;
+                        xCanParam.Param[xCanParam.index].BS2 = b;
                         xCanParam.Param[xCanParam.index].BRP = (uint)i;
-                        xCanParam.Param[xCanParam.index].BaudErr = (uint)tmpBaudErr2;
+                        xCanParam.Param[xCanParam.index].BaudErr = (uint)baudErr;
                         xCanParam.Param[xCanParam.index].CiaVal = (uint)ciaVal;
                         xCanParam.index++;
                     }
@@ -219,9 +215,9 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
 
 
             // Debug listing in search order. Unused slots are still all zero and are left out.
-            var aa = xCanParam.Param.Where(x => x != null
+            var hits = xCanParam.Param.Where(x => x != null
                         && !(x.Tsjw == 0 && x.BS1 == 0 && x.BS2 == 0 && x.BRP == 0 && x.BaudErr == 0 && x.CiaVal == 0));
-            string result = string.Join(Environment.NewLine, aa
+            string result = string.Join(Environment.NewLine, hits
                 .Select(x => $"Tsjw: {x.Tsjw}, BS1: {x.BS1}, BS2: {x.BS2}, BRP: {x.BRP}, BaudErr: {x.BaudErr}, CiaVal: {x.CiaVal}"));
 
             // 输出结果

@@ -1,6 +1,6 @@
 using System;
+using System.Diagnostics;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace CanConfigSoftware.SunnyUI.HelperMethod
 {
@@ -149,7 +149,6 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             // lowest-error setting packed into one value. A request of 0 throws
             // DivideByZeroException in CALC_T_VAL.
             CAN_PARAM xCanParam = new CAN_PARAM();
-            CAN_BAUD_PARAM tmp = new CAN_BAUD_PARAM();
             uint canBaudReg = 0;
 
             // 变量初始化不可缺少
@@ -180,27 +179,27 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
 
                 // 计算波特率误差
                 ulong calcBaudVal = CALC_BAUD((uint)timeUnitVal, (uint)i);
-                ulong tmpBaudErr2 = CalcBaudError((uint)calcBaudVal, actualBaudVal);
+                ulong baudErr = CalcBaudError((uint)calcBaudVal, actualBaudVal);
              
 
                 // Rejects a prescaler whose floored T misses the request by more than 0.5%. In the
                 // 17-quanta example above, 840 fails.
-                if (tmpBaudErr2 > BAUD_PARAM_ERROR)
+                if (baudErr > BAUD_PARAM_ERROR)
                     continue;
 
-                // a is Tsjw (1..4) and b is Tbs2 (1..8). Tbs1 takes whatever remains of T.
-                for (uint a = 1; a <= 4; a++)
+                // a is Tsjw and b is Tbs2. Tbs1 takes whatever remains of T.
+                for (uint a = TSJW_MIN_VAL; a <= TSJW_MAX_VAL; a++)
                 {
-                    for (uint b = 1; b <= 8; b++)
+                    for (uint b = TBS2_MIN_VAL; b <= TBS2_MAX_VAL; b++)
                     {
                         // 计算TBS1值
                         uint Tbs1Val = (uint)(timeUnitVal - a - b);
 
                         // 验证组分参数合理性
-                        if ((a > 4) || (a < 1) || (Tbs1Val > 16) || (Tbs1Val < 1) || (b > 8) || (b < 1))
+                        if ((a > TSJW_MAX_VAL) || (a < TSJW_MIN_VAL) || (Tbs1Val > TBS1_MAX_VAL) || (Tbs1Val < TBS1_MIN_VAL) || (b > TBS2_MAX_VAL) || (b < TBS2_MIN_VAL))
                         {
                             // When a + b exceeds T, the subtraction wraps and the uint cast leaves
-                            // a value far above 16, so this same check rejects it.
+                            // a value far above TBS1_MAX_VAL, so this same check rejects it.
                             continue;
                         }
 
@@ -217,11 +216,11 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                         {
                             // Index is both the number of hits and the position of the next free
                             // slot.
-                            xCanParam.Param[xCanParam.Index].Tsjw = (uint)a;
-                            xCanParam.Param[xCanParam.Index].BS1 = (uint)Tbs1Val;
-                            xCanParam.Param[xCanParam.Index].BS2 = (uint)b;
+                            xCanParam.Param[xCanParam.Index].Tsjw = a;
+                            xCanParam.Param[xCanParam.Index].BS1 = Tbs1Val;
+                            xCanParam.Param[xCanParam.Index].BS2 = b;
                             xCanParam.Param[xCanParam.Index].BRP = (uint)i;
-                            xCanParam.Param[xCanParam.Index].BaudErr = (uint)tmpBaudErr2;
+                            xCanParam.Param[xCanParam.Index].BaudErr = (uint)baudErr;
                             xCanParam.Param[xCanParam.Index].CiaVal = (uint)ciaVal;
                             xCanParam.Index++;
                         }
@@ -233,15 +232,15 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             // This is a debug listing only and does not affect the result. It skips null and
             // still-zero slots and prints the Tsjw 1 hits by error. The sample point is shown as a
             // whole percent, so 875 prints as 87.
-            var aa = xCanParam.Param.Where(x => x != null
+            var hits = xCanParam.Param.Where(x => x != null
                         && !(x.Tsjw == 0 && x.BS1 == 0 && x.BS2 == 0 && x.BRP == 0 && x.BaudErr == 0 && x.CiaVal == 0));
-            string result = string.Join(Environment.NewLine, aa
+            string result = string.Join(Environment.NewLine, hits
             .OrderBy(x => x.BaudErr) // 按 BaudErr 升序排序
             .Where(x => x.Tsjw.Equals(1)) // 过滤出 Tsjw 值为 1 的对象
             .Select(x => $"Tsjw: {x.Tsjw}, BRP: {x.BRP}, BS1: {x.BS1}, BS2: {x.BS2},CiaVal: {(x.CiaVal/10)}%, BaudErr: {x.BaudErr}"));
 
             // 输出结果
-            System.Diagnostics.Debug.Print(result);
+            Debug.Print(result);
 
             // 0 means no setting. A packed hit is never 0, because every field is at least 1.
             if (xCanParam.Index == 0)
@@ -289,7 +288,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             }
 
             // 遍历组分器Brp分频值
-            for (int i = 1; i <= 1024; i++)
+            for (int i = NEW_BRP_MIN_VAL; i <= NEW_BRP_MAX_VAL; i++)
             {
                 // 计算时间单元值
                 ulong timeUnitVal = CALC_T_VAL2(CanClock, actualBaudVal, (uint)i);
@@ -306,20 +305,20 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
 
                 // 计算波特率误差
                 ulong calcBaudVal = CALC_BAUD2(CanClock, (uint)timeUnitVal, (uint)i);
-                ulong tmpBaudErr2 = CalcBaudError((uint)calcBaudVal, actualBaudVal);
+                ulong baudErr = CalcBaudError((uint)calcBaudVal, actualBaudVal);
 
 
                 // Unlike CalcCANBaud, the error limit here comes from the caller.
-                if (tmpBaudErr2 > AError)
+                if (baudErr > AError)
                     continue;
 
-                for (uint b = 1; b <= 32; b++)
+                for (uint b = NEW_TBS2_MIN_VAL; b <= NEW_TBS2_MAX_VAL; b++)
                 {
                     // 计算TBS1值
                     uint Tbs1Val = (uint)(timeUnitVal - Tsjw - b);
 
                     // 验证组分参数合理性
-                    if ((Tsjw > NEW_TSJW_MAX_VAL) || (Tsjw < NEW_TSJW_MIN_VAL) || (Tbs1Val > NEW_TBS1_MAX_VAL) || (Tbs1Val < NEW_TBS1_MIN_VAL) || (b > NEW_TBS2_MAX_VAL) || (b < 1))
+                    if ((Tsjw > NEW_TSJW_MAX_VAL) || (Tsjw < NEW_TSJW_MIN_VAL) || (Tbs1Val > NEW_TBS1_MAX_VAL) || (Tbs1Val < NEW_TBS1_MIN_VAL) || (b > NEW_TBS2_MAX_VAL) || (b < NEW_TBS2_MIN_VAL))
                     {
                         // Also rejects a wrapped Tbs1 when Tsjw + b exceeds T.
                         continue;
@@ -336,10 +335,10 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                     if ((Tsjw > 0) && (Tbs1Val > 0) && (b > 0) && (i) > 0 && xCanParam.Index < GROUP_NUM)
                     {
                         xCanParam.Param[xCanParam.Index].Tsjw = Tsjw;
-                        xCanParam.Param[xCanParam.Index].BS1 = (uint)Tbs1Val;
-                        xCanParam.Param[xCanParam.Index].BS2 = (uint)b;
+                        xCanParam.Param[xCanParam.Index].BS1 = Tbs1Val;
+                        xCanParam.Param[xCanParam.Index].BS2 = b;
                         xCanParam.Param[xCanParam.Index].BRP = (uint)i;
-                        xCanParam.Param[xCanParam.Index].BaudErr = (uint)tmpBaudErr2;
+                        xCanParam.Param[xCanParam.Index].BaudErr = (uint)baudErr;
                         xCanParam.Param[xCanParam.Index].CiaVal = (uint)ciaVal;
                         // Holds the achieved, floored rate, not the request.
                         xCanParam.Param[xCanParam.Index].BaudRate = (uint)calcBaudVal;
@@ -355,14 +354,11 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             }
 
             // 按照波特率误差升序排序
-            var arr =  xCanParam.Param
+            // The sort is stable, so ties keep search order: lower BRP first, then lower Tbs2.
+            return xCanParam.Param
                     .Where(p => p.Tsjw > 0 && p.BS1 > 0 && p.BS2 > 0 && p.BRP > 0)
                     .OrderBy(p => p.BaudErr)
                     .ToArray();
-
-            // Sorted by error ascending. The sort is stable, so ties keep search order: lower BRP
-            // first, then lower Tbs2.
-            return arr;
         }
 
         /// <summary>
@@ -398,22 +394,21 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
 
                 // 计算波特率误差
                 ulong calcBaudVal = CALC_BAUD2(CanClock, (uint)timeUnitVal, (uint)i);
-                ulong tmpBaudErr2 = CalcBaudError((uint)calcBaudVal, actualBaudVal);
+                ulong baudErr = CalcBaudError((uint)calcBaudVal, actualBaudVal);
 
 
-                if (tmpBaudErr2 > AError)
+                if (baudErr > AError)
                     continue;
 
-                for (uint b = 1; b <= 8; b++)
+                for (uint b = OLD_TBS2_MIN_VAL; b <= OLD_TBS2_MAX_VAL; b++)
                 {
                     // 计算TBS1值
                     uint Tbs1Val = (uint)(timeUnitVal - Tsjw - b);
 
                     // 验证组分参数合理性
-                    if ((Tsjw > 4) || (Tsjw < 1) || (Tbs1Val > 16) || (Tbs1Val < 1) || (b > 8) || (b < 1))
+                    if ((Tsjw > OLD_TSJW_MAX_VAL) || (Tsjw < OLD_TSJW_MIN_VAL) || (Tbs1Val > OLD_TBS1_MAX_VAL) || (Tbs1Val < OLD_TBS1_MIN_VAL) || (b > OLD_TBS2_MAX_VAL) || (b < OLD_TBS2_MIN_VAL))
                     {
-                        // The literals here equal the OLD_ limits. This check also rejects a
-                        // wrapped Tbs1 when Tsjw + b exceeds T.
+                        // This check also rejects a wrapped Tbs1 when Tsjw + b exceeds T.
                         continue;
                     }
 
@@ -428,10 +423,10 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                     if ((Tsjw > 0) && (Tbs1Val > 0) && (b > 0) && (i) > 0)
                     {
                         xCanParam.Param[xCanParam.Index].Tsjw = Tsjw;
-                        xCanParam.Param[xCanParam.Index].BS1 = (uint)Tbs1Val;
-                        xCanParam.Param[xCanParam.Index].BS2 = (uint)b;
+                        xCanParam.Param[xCanParam.Index].BS1 = Tbs1Val;
+                        xCanParam.Param[xCanParam.Index].BS2 = b;
                         xCanParam.Param[xCanParam.Index].BRP = (uint)i;
-                        xCanParam.Param[xCanParam.Index].BaudErr = (uint)tmpBaudErr2;
+                        xCanParam.Param[xCanParam.Index].BaudErr = (uint)baudErr;
                         xCanParam.Param[xCanParam.Index].CiaVal = (uint)ciaVal;
                         xCanParam.Param[xCanParam.Index].BaudRate = (uint)calcBaudVal;
                         xCanParam.Index++;
@@ -446,13 +441,11 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             }
 
             // 按照波特率误差升序排序
-            var arr = xCanParam.Param
+            // Ties are kept in search order.
+            return xCanParam.Param
                     .Where(p => p.Tsjw > 0 && p.BS1 > 0 && p.BS2 > 0 && p.BRP > 0)
                     .OrderBy(p => p.BaudErr)
                     .ToArray();
-
-            // Error ascending, with ties kept in search order.
-            return arr;
         }
 
         // 自定义类型 CAN波特率
