@@ -157,7 +157,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                 }
                 catch (Exception ex)
                 {
-                    System.Diagnostics.Debug.Print("异常位置：SerialPortMethod ----> DataReceiveThread，异常信息：" + ex.Message);
+                    Debug.Print("异常位置：SerialPortMethod ----> DataReceiveThread，异常信息：" + ex.Message);
                 }
 
                 #region 等待串口接收数据
@@ -191,7 +191,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                         // The flag is cleared after each failure, so only the failure that follows
                         // a manual close goes without the disconnect message.
                         isManual = false;
-                        System.Diagnostics.Debug.Print("异常位置：FrmMain --- >> DataReceiveThread，异常信息：{0}", ex.Message);
+                        Debug.Print("异常位置：FrmMain --- >> DataReceiveThread，异常信息：{0}", ex.Message);
 
                         continue; // 退出当前循环
                     }
@@ -215,7 +215,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                     }
                     catch (Exception ex)
                     {
-                        System.Diagnostics.Debug.Print("异常位置：SerialPortMethod --- >> DataReceiveThread，异常信息：{0}", ex.Message);
+                        Debug.Print("异常位置：SerialPortMethod --- >> DataReceiveThread，异常信息：{0}", ex.Message);
                     }
                     Thread.Sleep(10);
 
@@ -248,7 +248,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                 }
                 catch (Exception ex)
                 {
-                    System.Diagnostics.Debug.Print("异常位置：SerialPortMethod ---->>> cnt = this.sp.Read(_recBuf, 0, BytesToRead); 异常消息：{0}", ex.Message);
+                    Debug.Print("异常位置：SerialPortMethod ---->>> cnt = this.sp.Read(_recBuf, 0, BytesToRead); 异常消息：{0}", ex.Message);
                 }
 
                 #endregion
@@ -295,7 +295,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                 // transmitting is not taken from the reply window.
                 while (sPort.BytesToWrite > 0)
                 {
-                    System.Threading.Thread.Sleep(1);
+                    Thread.Sleep(1);
                 }
 
                 bytesRec = SerialReceiveData();
@@ -332,7 +332,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             }
             catch (Exception ex)
             {
-                System.Diagnostics.Debug.Print("异常信息：{0}", ex.Message);
+                Debug.Print("异常信息：{0}", ex.Message);
                 return false;
             }
         }
@@ -354,7 +354,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
 
                 while (sPort.BytesToWrite > 0)
                 {
-                    System.Threading.Thread.Sleep(1);
+                    Thread.Sleep(1);
                 }
 
                 recBuf = SerialReceiveData();
@@ -363,7 +363,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             if (recBuf == null) return "";
 
             // The reply is decoded as GB2312 text, so non-text bytes may come back garbled.
-            string str = System.Text.Encoding.GetEncoding("GB2312").GetString(recBuf);
+            string str = Encoding.GetEncoding("GB2312").GetString(recBuf);
 
             //返回接收到的结果
             return str.Trim();
@@ -385,7 +385,7 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
 
                 while (sPort.BytesToWrite > 0)
                 {
-                    System.Threading.Thread.Sleep(1);
+                    Thread.Sleep(1);
                 }
 
                 recBuf = SerialReceiveData();
@@ -431,14 +431,13 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                 }
                 catch
                 {
-                    System.Threading.Thread.Sleep(10);
+                    Thread.Sleep(10);
                 }
 
                 #endregion
 
 
                 cnt = 0;
-                startTime = DateTime.Now;
                 // This uses the same rule as the receive thread: the length must stay unchanged on
                 // two 10 ms checks before the buffer is read.
                 do
@@ -454,7 +453,6 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
                     {
                         cnt = 0;
                     }
-                    ts = DateTime.Now - startTime;
                     //3次结果一致，跳出循环
                 }
                 while (cnt < 2);
