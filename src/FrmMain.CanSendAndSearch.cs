@@ -146,7 +146,7 @@ namespace CanConfigSoftware.SunnyUI
                                             {
                                                 if (idsPart.Length < 4 && i < 4 - idsPart.Length)
                                                 {
-                                                    sendBytes[index++] = Convert.ToByte("0");
+                                                    sendBytes[index++] = 0;
                                                 }
                                                 else
                                                 {
@@ -177,7 +177,7 @@ namespace CanConfigSoftware.SunnyUI
                                             // 00.
                                             for (int i = 0; i < dataLen; i++)
                                             {
-                                                sendBytes[index++] = i < dataPart.Length ? Convert.ToByte(dataPart[i], 16) : Convert.ToByte("0");
+                                                sendBytes[index++] = i < dataPart.Length ? Convert.ToByte(dataPart[i], 16) : (byte)0;
                                             }
                                         }
                                         catch
@@ -216,7 +216,7 @@ namespace CanConfigSoftware.SunnyUI
                                                 if (IDs.Length < 4 && i < 4 - IDs.Length)
                                                 {
                                                     //帧ID不足四字节用0补齐
-                                                    sendBytes[index++] = Convert.ToByte("0");
+                                                    sendBytes[index++] = 0;
                                                 }
                                                 else
                                                 {
@@ -236,7 +236,7 @@ namespace CanConfigSoftware.SunnyUI
                                         //第13~第72字节：数据位
                                         for (int i = 0; i < dataLen; i++)
                                         {
-                                            sendBytes[index++] = i < byteDat.Length ? byteDat[i] : Convert.ToByte("0");
+                                            sendBytes[index++] = i < byteDat.Length ? byteDat[i] : (byte)0;
                                         }
                                         sendBytes[sendBytes.Length - 1] = 0x7a;
                                     }
@@ -335,7 +335,7 @@ namespace CanConfigSoftware.SunnyUI
                                         {
                                             if (idsPart.Length < 4 && i < 4 - idsPart.Length)
                                             {
-                                                sendBytes[index++] = Convert.ToByte("0");
+                                                sendBytes[index++] = 0;
                                             }
                                             else
                                             {
@@ -366,7 +366,7 @@ namespace CanConfigSoftware.SunnyUI
                                             // Loop mode does not skip empty data the way
                                             // sequential mode does. A single zero byte is written
                                             // and the frame goes out with its stated length.
-                                            sendBytes[index++] = Convert.ToByte("0");
+                                            sendBytes[index++] = 0;
                                         }
                                         else
                                         {
@@ -376,7 +376,7 @@ namespace CanConfigSoftware.SunnyUI
                                                 {
                                                     // A bad data byte is left as 0 here too, and the
                                                     // warning repeats on every pass of the loop.
-                                                    sendBytes[index++] = i < dataPart.Length ? Convert.ToByte(dataPart[i], 16) : Convert.ToByte("0");
+                                                    sendBytes[index++] = i < dataPart.Length ? Convert.ToByte(dataPart[i], 16) : (byte)0;
                                                 }
                                                 catch
                                                 {
@@ -408,7 +408,7 @@ namespace CanConfigSoftware.SunnyUI
                                             if (IDs.Length < 4 && i < 4 - IDs.Length)
                                             {
                                                 //帧ID不足四字节用0补齐
-                                                sendBytes[index++] = Convert.ToByte("0");
+                                                sendBytes[index++] = 0;
                                             }
                                             else
                                             {
@@ -430,7 +430,7 @@ namespace CanConfigSoftware.SunnyUI
                                         //第13~第72字节：数据位
                                         for (int i = 0; i < dataLen; i++)
                                         {
-                                            sendBytes[index++] = i < byteDat.Length ? byteDat[i] : Convert.ToByte("0");
+                                            sendBytes[index++] = i < byteDat.Length ? byteDat[i] : (byte)0;
                                         }
                                         sendBytes[sendBytes.Length - 1] = 0x7a;
                                     }
@@ -518,10 +518,7 @@ namespace CanConfigSoftware.SunnyUI
         /// <summary>
         /// 查询数据
         /// </summary>
-        private void uiBtnSearchData_Click(
-            object sender,
-            EventArgs e
-        )
+        private void uiBtnSearchData_Click(object sender, EventArgs e)
         {
             // All four indexes are reset so Previous and Next start from the first match of the
             // new search on either tab.
@@ -636,10 +633,7 @@ namespace CanConfigSoftware.SunnyUI
         /// <summary>
         /// 上一个
         /// </summary>
-        private void uiBtnPrevious_Click(
-            object sender,
-            EventArgs e
-        )
+        private void uiBtnPrevious_Click(object sender, EventArgs e)
         {
             string conditions = uiTxtConditions.Text.Trim().ToUpper();
             if (uiTabControl1.SelectedIndex == 0)
@@ -738,10 +732,7 @@ namespace CanConfigSoftware.SunnyUI
         /// <summary>
         /// 下一个
         /// </summary>
-        private void uiBtnNext_Click(
-            object sender,
-            EventArgs e
-        )
+        private void uiBtnNext_Click(object sender, EventArgs e)
         {
             string conditions = uiTxtConditions.Text.Trim().ToUpper();
             if (uiTabControl1.SelectedIndex == 0)

@@ -158,8 +158,8 @@ namespace CanConfigSoftware.SunnyUI
                             if (!uiCkStopReceive.Checked)
                             {
                                 var pEFrameFlag = DelegateMethod.Get16Bit(RcvedBufTemp[1], 0) == 1 ? Languages.GetGlobalText("扩展帧") : Languages.GetGlobalText("标准帧");
-                                var pIsCanBrs = DelegateMethod.Get16Bit(RcvedBufTemp[1], 7) == 1;
-                                var pIsCanFd = DelegateMethod.Get16Bit(RcvedBufTemp[1], 6) == 1;
+                                var pIsCanFd = DelegateMethod.Get16Bit(RcvedBufTemp[1], 7) == 1;
+                                var pIsCanBrs = DelegateMethod.Get16Bit(RcvedBufTemp[1], 6) == 1;
                                 var pRFrameFlag = RcvedBufTemp[2] == 1 ? Languages.GetGlobalText("远程帧") : Languages.GetGlobalText("数据帧");
                                 var pDataLength = RcvedBufTemp[3].ToString();
                                 string pFrameID = RcvedBufTemp[4].ToString("X2") + " " + RcvedBufTemp[5].ToString("X2") + " " + RcvedBufTemp[6].ToString("X2") + " " + RcvedBufTemp[7].ToString("X2");
@@ -190,19 +190,19 @@ namespace CanConfigSoftware.SunnyUI
                                         // 判断区间
                                         var RecFilterListType1 = DelegateMethod.recFilterDisplayList.Where(x => x.cMinId <= intFrameID && x.cMaxId >= intFrameID && x.cType).ToList();
                                         if (RecFilterListType1.Count > 0)
-                                            AddPMSendRecInfos(Languages.GetGlobalText("接收"), pEFrameFlag, pRFrameFlag, pFrameID, pDataLength, pData.Trim(), hexStrToStr(pData.Trim()), pIsCanBrs, pIsCanFd);
+                                            AddPMSendRecInfos(Languages.GetGlobalText("接收"), pEFrameFlag, pRFrameFlag, pFrameID, pDataLength, pData.Trim(), hexStrToStr(pData.Trim()), pIsCanFd, pIsCanBrs);
                                     }
                                     else
                                     {
                                         // 判断区间
                                         var RecFilterListType2 = DelegateMethod.recFilterDisplayList.Where(x => x.cMinId <= intFrameID && x.cMaxId >= intFrameID && x.cEFrame.Trim().Equals(pEFrameFlag) && x.cType).ToList();
                                         if (RecFilterListType2.Count > 0)
-                                            AddPMSendRecInfos(Languages.GetGlobalText("接收"), pEFrameFlag, pRFrameFlag, pFrameID, pDataLength, pData.Trim(), hexStrToStr(pData.Trim()), pIsCanBrs, pIsCanFd);
+                                            AddPMSendRecInfos(Languages.GetGlobalText("接收"), pEFrameFlag, pRFrameFlag, pFrameID, pDataLength, pData.Trim(), hexStrToStr(pData.Trim()), pIsCanFd, pIsCanBrs);
 
                                     }
                                 }
                                 else
-                                    AddPMSendRecInfos(Languages.GetGlobalText("接收"), pEFrameFlag, pRFrameFlag, pFrameID, pDataLength, pData.Trim(), hexStrToStr(pData.Trim()), pIsCanBrs, pIsCanFd);
+                                    AddPMSendRecInfos(Languages.GetGlobalText("接收"), pEFrameFlag, pRFrameFlag, pFrameID, pDataLength, pData.Trim(), hexStrToStr(pData.Trim()), pIsCanFd, pIsCanBrs);
                             }
                         }
                     }
@@ -239,7 +239,7 @@ namespace CanConfigSoftware.SunnyUI
                 var m = uiDgvTM.Rows.Add();
                 uiDgvTM.Rows[m].Cells["tId"].Value = tId;
                 uiDgvTM.Rows[m].Cells["tType"].Value = tType;
-                uiDgvTM.Rows[m].Cells["tType"].Style.BackColor = tType.Equals(HelperMethod.Languages.GetGlobalText("发送")) ? Color.DarkGreen : Color.DarkRed;
+                uiDgvTM.Rows[m].Cells["tType"].Style.BackColor = tType.Equals(Languages.GetGlobalText("发送")) ? Color.DarkGreen : Color.DarkRed;
                 uiDgvTM.Rows[m].Cells["tTime"].Value = DateTime.Now.ToString("HH:mm:ss.fff");
                 uiDgvTM.Rows[m].Cells["tDataHEX"].Value = tHexStr;
                 uiDgvTM.Rows[m].Cells["tDataASCII"].Value = tAsciiStr;
@@ -283,7 +283,7 @@ namespace CanConfigSoftware.SunnyUI
                 var m = uiDgvPM.Rows.Add();
                 uiDgvPM.Rows[m].Cells["pId"].Value = pId;
                 uiDgvPM.Rows[m].Cells["pType"].Value = pType;
-                uiDgvPM.Rows[m].Cells["pType"].Style.BackColor = pType.Equals(HelperMethod.Languages.GetGlobalText("发送")) ? Color.DarkGreen : Color.DarkRed;
+                uiDgvPM.Rows[m].Cells["pType"].Style.BackColor = pType.Equals(Languages.GetGlobalText("发送")) ? Color.DarkGreen : Color.DarkRed;
                 uiDgvPM.Rows[m].Cells["pTime"].Value = DateTime.Now.ToString("HH:mm:ss.fff");
                 uiDgvPM.Rows[m].Cells["pEFrameFlag"].Value = pEFrameFlag;
                 uiDgvPM.Rows[m].Cells["pRFrameFlag"].Value = pRFrameFlag;
@@ -439,10 +439,10 @@ namespace CanConfigSoftware.SunnyUI
         {
             try
             {
-                var uiTMbtnSend = (UIButton)sender;
+                var sendButton = (UIButton)sender;
                 // The row number comes from the button name. "uiPMbtnSend03" gives 3, which is
                 // list index 2.
-                var numStr = uiTMbtnSend.Name.Replace("uiPMbtnSend", "");
+                var numStr = sendButton.Name.Replace("uiPMbtnSend", "");
                 var num = Convert.ToInt32(numStr) - 1;
                 if (!uiPMCheckList[num].Checked) return;
 
@@ -481,7 +481,7 @@ namespace CanConfigSoftware.SunnyUI
 
                     //  帧ID
                     var strFrameIDs1 = StringEx.Split(framid, " ", false);
-                    int NoHave1 = 0;
+                    int idTokenIndex = 0;
                     // Fewer than four ID tokens are padded with leading 0x00. "1 23" becomes 00 00
                     // 01 23. Only the first four tokens are used.
                     for (int i = 0; i < 4; i++)
@@ -492,7 +492,7 @@ namespace CanConfigSoftware.SunnyUI
                         }
                         else
                         {
-                            send_bytes[SendByteIndex++] = (byte)Convert.ToByte(strFrameIDs1[NoHave1++], 16);
+                            send_bytes[SendByteIndex++] = Convert.ToByte(strFrameIDs1[idTokenIndex++], 16);
                         }
                     }
                     var strDataValues1 = StringEx.Split(data, " ", false);
@@ -529,7 +529,7 @@ namespace CanConfigSoftware.SunnyUI
                     send_bytes[SendByteIndex++] = (byte)len;//  数据域长度
                                                             //  帧ID
                     var strFrameIDs1 = StringEx.Split(framid, " ", false);
-                    int NoHave1 = 0;
+                    int idTokenIndex = 0;
                     for (int i = 0; i < 4; i++)
                     {
                         if (strFrameIDs1.Length < 4 && i < (4 - strFrameIDs1.Length))
@@ -538,14 +538,14 @@ namespace CanConfigSoftware.SunnyUI
                         }
                         else
                         {
-                            send_bytes[SendByteIndex++] = (byte)Convert.ToByte(strFrameIDs1[NoHave1++], 16);
+                            send_bytes[SendByteIndex++] = Convert.ToByte(strFrameIDs1[idTokenIndex++], 16);
                         }
                     }
 
                     // Text mode writes the GB2312 bytes cut or zero-padded to len.
                     for (int i = 0; i < len; i++)
                     {
-                        send_bytes[SendByteIndex++] = (byte)(i < sb.Length ? Convert.ToByte(sb[i]) : 0);
+                        send_bytes[SendByteIndex++] = (byte)(i < sb.Length ? sb[i] : 0);
                     }
 
                     send_bytes[send_bytes.Length - 1] = 0x7A; // 结尾帧
@@ -572,8 +572,8 @@ namespace CanConfigSoftware.SunnyUI
         private void ShowPMSRInfos(byte[] sendBytes, string type)
         {
             var pEFrameFlag = DelegateMethod.Get16Bit(sendBytes[1], 0) == 1 ? Languages.GetGlobalText("扩展帧") : Languages.GetGlobalText("标准帧");
-            var pIsCanFd = DelegateMethod.Get16Bit(sendBytes[1], 6) == 1;
-            var pIsCanBrs = DelegateMethod.Get16Bit(sendBytes[1], 7) == 1;
+            var pIsCanBrs = DelegateMethod.Get16Bit(sendBytes[1], 6) == 1;
+            var pIsCanFd = DelegateMethod.Get16Bit(sendBytes[1], 7) == 1;
             var pRFrameFlag = sendBytes[2] == 1 ? Languages.GetGlobalText("远程帧") : Languages.GetGlobalText("数据帧");
             var pDataLength = sendBytes[3].ToString();
             string pFrameID = sendBytes[4].ToString("X2") + " " + sendBytes[5].ToString("X2") + " " + sendBytes[6].ToString("X2") + " " + sendBytes[7].ToString("X2");
@@ -594,9 +594,9 @@ namespace CanConfigSoftware.SunnyUI
 
             // The frame is decoded first. Sent frames are then dropped when "show send" is off;
             // received frames always pass.
-            if (!uiCkShowSend.Checked && type.Equals(HelperMethod.Languages.GetGlobalText("发送"))) return;
+            if (!uiCkShowSend.Checked && type.Equals(Languages.GetGlobalText("发送"))) return;
 
-            AddPMSendRecInfos(type, pEFrameFlag, pRFrameFlag, pFrameID, pDataLength, pData.Trim(), hexStrToStr(pData.Trim()), pIsCanBrs, pIsCanFd);
+            AddPMSendRecInfos(type, pEFrameFlag, pRFrameFlag, pFrameID, pDataLength, pData.Trim(), hexStrToStr(pData.Trim()), pIsCanFd, pIsCanBrs);
         }
         #endregion
 
@@ -628,8 +628,8 @@ namespace CanConfigSoftware.SunnyUI
         {
             try
             {
-                var uiTMbtnSend = (UIButton)sender;
-                var numStr = uiTMbtnSend.Name.Replace("uiTMbtnSend", "");
+                var sendButton = (UIButton)sender;
+                var numStr = sendButton.Name.Replace("uiTMbtnSend", "");
                 var num = Convert.ToInt32(numStr) - 1;
                 if (!uiTMCheckList[num].Checked) return;
 
