@@ -12,7 +12,6 @@ using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.Util;
 using System.Timers;
-using System.Runtime.Remoting.Lifetime;
 using System.IO.Ports;
 using System.IO;
 using BorderStyle = NPOI.SS.UserModel.BorderStyle;
@@ -29,7 +28,7 @@ namespace CanConfigSoftware.SunnyUI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void uiTMbtnSend_Click(object sender, EventArgs e)              // uiTMbtnSend_Click   
+        private void uiTMbtnSend_Click(object sender, EventArgs e)
         {
             try
             {

@@ -11,7 +11,6 @@ using CanConfigSoftware.SunnyUI.HelperMethod;
 
 using Sunny.UI;
 
-using static System.Windows.Forms.MonthCalendar;
 
 namespace CanConfigSoftware.SunnyUI
 {

@@ -1,12 +1,4 @@
-using CanConfigSoftware.SunnyUI.HelperMethod;
 using Sunny.UI;
-using System;
-using System.IO.Ports;
-using System.Windows.Forms;
-using NPOI.HSSF.UserModel;
-using NPOI.XSSF.UserModel;
-using NPOI.SS.UserModel;
-using System.Media;
 
 namespace CanConfigSoftware.SunnyUI
 {
@@ -15,8 +7,8 @@ namespace CanConfigSoftware.SunnyUI
         /// <summary>
         /// Static, so locking on these serializes across all forms, not per instance.
         /// </summary>
-        private static object tmWriteObject = new Object();
-        private static object pmWriteObject = new Object();
+        private static object tmWriteObject = new object();
+        private static object pmWriteObject = new object();
     }
 
 }

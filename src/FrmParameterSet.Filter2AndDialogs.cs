@@ -1,5 +1,4 @@
 using CanConfigSoftware.SunnyUI.HelperMethod;
-using NPOI.SS.Formula.Functions;
 using Sunny.UI;
 using System;
 using System.Data;
