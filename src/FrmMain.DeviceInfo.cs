@@ -285,7 +285,7 @@ namespace CanConfigSoftware.SunnyUI
         #region "方法"
         private void uibtnSearch_Click(object sender, EventArgs e)
         {
-            CanConfigSoftware.SunnyUI.FrmSerialPortSet frmSerialPortSet = new CanConfigSoftware.SunnyUI.FrmSerialPortSet();
+            FrmSerialPortSet frmSerialPortSet = new FrmSerialPortSet();
 
             frmSerialPortSet.ShowDialog();
             // DelegateMethod.IsOpen is set while the dialog runs. It is cleared afterwards so that

@@ -278,7 +278,7 @@ namespace CanConfigSoftware.SunnyUI
             uiContextMenuStrip1.Items.Clear();
             // The menu is rebuilt on every right-click, and Clear drops the old item, so only one
             // Copy item and one handler exist at a time.
-            System.Windows.Forms.ToolStripMenuItem uiCopyItem = new System.Windows.Forms.ToolStripMenuItem(Languages.GetGlobalText("复制"));
+            ToolStripMenuItem uiCopyItem = new ToolStripMenuItem(Languages.GetGlobalText("复制"));
             uiCopyItem.Click += new EventHandler(Item_Click);
             uiContextMenuStrip1.Items.Add(uiCopyItem);
         }
@@ -294,7 +294,7 @@ namespace CanConfigSoftware.SunnyUI
             uiContextMenuStrip1.Items.Clear();
             // The menu is rebuilt on every right-click, and Clear drops the old item, so only one
             // Copy item and one handler exist at a time.
-            System.Windows.Forms.ToolStripMenuItem uiCopyItem = new System.Windows.Forms.ToolStripMenuItem(Languages.GetGlobalText("复制"));
+            ToolStripMenuItem uiCopyItem = new ToolStripMenuItem(Languages.GetGlobalText("复制"));
             uiCopyItem.Click += new EventHandler(Item_Click);
             uiContextMenuStrip1.Items.Add(uiCopyItem);
         }
@@ -417,13 +417,13 @@ namespace CanConfigSoftware.SunnyUI
             // 1-based row number: "uiCbProtocol3" gives idx 2. A name without a trailing number
             // makes Convert.ToInt32 throw.
             int idx = Convert.ToInt32(cb.Name.Replace("uiCbProtocol", "")) - 1; // 当前子项
-            int selesctIdx = cb.SelectedIndex;
+            int selectIdx = cb.SelectedIndex;
             // SelectedIndex is -1 when nothing is selected, and idx would not map to a valid
             // length entry.
-            if (selesctIdx == -1) return; // 防止错误选择
+            if (selectIdx == -1) return; // 防止错误选择
             if (uiCbLenList[idx].Items.Count > 0) uiCbLenList[idx].Items.Clear(); // 清除原有值
             // Protocol index 0 loads the old length list; any higher index loads the new one.
-            Object[] cbValue = selesctIdx > 0 ? NewCanDataLenList : OldCanDataLenList;
+            Object[] cbValue = selectIdx > 0 ? NewCanDataLenList : OldCanDataLenList;
             uiCbLenList[idx].Items.AddRange(cbValue);
             // Index 8 needs at least nine entries in whichever length list was loaded, or setting
             // it throws.

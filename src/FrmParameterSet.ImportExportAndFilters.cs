@@ -465,7 +465,7 @@ namespace CanConfigSoftware.SunnyUI
             while(Milliseconds > tmpms)
             {
                 tmpms = (int)sw.ElapsedMilliseconds;
-                System.Windows.Forms.Application.DoEvents();
+                Application.DoEvents();
                 Thread.Sleep(1);
             }
             sw.Stop();

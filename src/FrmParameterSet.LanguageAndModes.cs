@@ -16,7 +16,7 @@ namespace CanConfigSoftware.SunnyUI
         /// <summary>
         /// 不同语言包含的控件文本值刷新
         /// </summary>
-        private void LoadContorlLanguage()
+        private void LoadControlLanguage()
         {
             //Form
             Text = Languages.GetGlobalText("参数配置");

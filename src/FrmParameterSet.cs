@@ -198,7 +198,7 @@ namespace CanConfigSoftware.SunnyUI
             InitMode();                                 // 初始化模式
             EnterConfigMode();                          // 进入配置模式
 
-            LoadContorlLanguage();
+            LoadControlLanguage();
         }
 
 
@@ -539,8 +539,7 @@ namespace CanConfigSoftware.SunnyUI
                         ShowTips("数据读取失败！");
                         return;
                     }
-                    string res = receiveStr.Trim().Split(':')[1].Split(',')[0];
-                    uitxtMode5.Text = res;
+                    uitxtMode5.Text = receiveStr.Trim().Split(':')[1].Split(',')[0];
 
 
 
