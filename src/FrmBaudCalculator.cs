@@ -40,11 +40,11 @@ namespace CanConfigSoftware.SunnyUI
             // This must run after InitUiComboBox, because it reads the combos' selected index and
             // text. It also fills the grids before the first Ok.
             CalcCanBaud();
-            LoadLanages(); // 加载多语言文本
+            LoadLanguages(); // 加载多语言文本
         }
 
         // 加载多语言界面文本
-        private void LoadLanages()
+        private void LoadLanguages()
         {
             Text = Languages.GetGlobalText("计算器");
             uiBtnCalc.Text = Languages.GetGlobalText("计算器");
@@ -202,13 +202,11 @@ namespace CanConfigSoftware.SunnyUI
             int id = Convert.ToInt32(uiDgvADomain.Rows[index].Cells["AdId"].Value.ToString());
             DelegateMethod.ADomainInfo = DelegateMethod.ADomainInfoList.FirstOrDefault(x => x.Id.Equals(id));
             BaudCalcResultInfo info = DelegateMethod.ADomainInfo;
-            {
-                // BaudVal is in bps and integer division drops any remainder. For example, 833333
-                // becomes "833".
-                cAdBaud = $"{Convert.ToInt32(info.BaudVal) / 1000}";
-                DelegateMethod.TipStr = 
-                $"仲裁域波特率:\r\n波特率:{info.BaudVal}，Tsjw:{info.Tsjw}，TBS1:{info.Tbs1}，TBS2:{info.Tbs2}，BRP:{info.BRP}";
-            }
+            // BaudVal is in bps and integer division drops any remainder. For example, 833333
+            // becomes "833".
+            cAdBaud = $"{Convert.ToInt32(info.BaudVal) / 1000}";
+            DelegateMethod.TipStr = 
+            $"仲裁域波特率:\r\n波特率:{info.BaudVal}，Tsjw:{info.Tsjw}，TBS1:{info.Tbs1}，TBS2:{info.Tbs2}，BRP:{info.BRP}";
 
             // 获取D域选中行信息
             index = uiDgvDDomain.SelectedRows.Count > 0 ? uiDgvDDomain.SelectedRows[0].Index : -1;
@@ -218,10 +216,8 @@ namespace CanConfigSoftware.SunnyUI
             id = Convert.ToInt32(uiDgvDDomain.Rows[index].Cells["DdId"].Value.ToString());
             DelegateMethod.DDomainInfo = DelegateMethod.DDomainInfoList.FirstOrDefault(x => x.Id.Equals(id));
             info = DelegateMethod.DDomainInfo;
-            {
-                cDdBaud = $"{Convert.ToInt32(info.BaudVal) / 1000}";
-                DelegateMethod.TipStr += $"\r\n数据域波特率:\r\n波特率:{info.BaudVal}，Tsjw:{info.Tsjw}，TBS1:{info.Tbs1}，TBS2:{info.Tbs2}，BRP:{info.BRP}";
-            }
+            cDdBaud = $"{Convert.ToInt32(info.BaudVal) / 1000}";
+            DelegateMethod.TipStr += $"\r\n数据域波特率:\r\n波特率:{info.BaudVal}，Tsjw:{info.Tsjw}，TBS1:{info.Tbs1}，TBS2:{info.Tbs2}，BRP:{info.BRP}";
         }
 
         // 确定按钮点击事件处理

@@ -17,10 +17,10 @@ namespace CanConfigSoftware.SunnyUI
             CalcCanBaud();
 
             // Header indexes 4 to 6 are AdSMP, AdBaud and AdDiff in the designer's column order.
-            LoadLanages();
+            LoadLanguages();
         }
 
-        void LoadLanages()
+        void LoadLanguages()
         {
             Text = Languages.GetGlobalText("计算器");
             uiBtnCalc.Text = Languages.GetGlobalText("计算器");

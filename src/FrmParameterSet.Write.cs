@@ -30,7 +30,7 @@ public partial class FrmParameterSet : UIForm
         if (string.IsNullOrEmpty(recData) || recData.Contains("ERROR"))
         {
             // On failure nothing else is sent, and the method ends after this tip.
-            ShowWarningTip(HelperMethod.Languages.GetGlobalText("进入配置模式失败！"), 1000, true);
+            ShowWarningTip(Languages.GetGlobalText("进入配置模式失败！"), 1000, true);
         }
         else
         {
@@ -58,7 +58,7 @@ public partial class FrmParameterSet : UIForm
                     if (string.IsNullOrEmpty(strBaudRate) || string.IsNullOrEmpty(strRecDataExpireTime) ||
                     string.IsNullOrEmpty(strSendDataExpireTime) || string.IsNullOrEmpty(strCanBaud) || string.IsNullOrEmpty(strFrameType) || string.IsNullOrEmpty(strID))
                     {
-                        ShowWarningTip(HelperMethod.Languages.GetGlobalText("请先读取参数！"), 1000, true);
+                        ShowWarningTip(Languages.GetGlobalText("请先读取参数！"), 1000, true);
                         FrmMain.spd.AutoSendCmd(Encoding.GetEncoding("GB2312").GetBytes("+++"));
                         FrmMain.spd.AutoSendCmd(Encoding.GetEncoding("GB2312").GetBytes("ATO\r\n"));
                         return;
@@ -154,7 +154,7 @@ public partial class FrmParameterSet : UIForm
                             FrmMain.spd.sPort.Close();
 
                         //显示串口波特率
-                        DelegateMethod.ShowTipsInfo($"{FrmMain.spd.sPort.PortName} {HelperMethod.Languages.GetGlobalText("已断开")},{FrmMain.spd.sPort.BaudRate},{FrmMain.spd.sPort.DataBits},{DelegateMethod.GetStrStopBits(FrmMain.spd.sPort.StopBits)},{DelegateMethod.GetStrParityBit(FrmMain.spd.sPort.Parity)}");
+                        DelegateMethod.ShowTipsInfo($"{FrmMain.spd.sPort.PortName} {Languages.GetGlobalText("已断开")},{FrmMain.spd.sPort.BaudRate},{FrmMain.spd.sPort.DataBits},{DelegateMethod.GetStrStopBits(FrmMain.spd.sPort.StopBits)},{DelegateMethod.GetStrParityBit(FrmMain.spd.sPort.Parity)}");
                         //重新打开新串口
                         FrmMain.spd.sPort.BaudRate = Convert.ToInt32(strBaudRate);
 
@@ -165,7 +165,7 @@ public partial class FrmParameterSet : UIForm
                             FrmMain.spd.sPort.Open();
 
                         //显示串口波特率
-                        DelegateMethod.ShowTipsInfo($"{FrmMain.spd.sPort.PortName} {HelperMethod.Languages.GetGlobalText("已打开")},{FrmMain.spd.sPort.BaudRate},{FrmMain.spd.sPort.DataBits},{DelegateMethod.GetStrStopBits(FrmMain.spd.sPort.StopBits)},{DelegateMethod.GetStrParityBit(FrmMain.spd.sPort.Parity)}");
+                        DelegateMethod.ShowTipsInfo($"{FrmMain.spd.sPort.PortName} {Languages.GetGlobalText("已打开")},{FrmMain.spd.sPort.BaudRate},{FrmMain.spd.sPort.DataBits},{DelegateMethod.GetStrStopBits(FrmMain.spd.sPort.StopBits)},{DelegateMethod.GetStrParityBit(FrmMain.spd.sPort.Parity)}");
                     }
                     catch (Exception e1)
                     {
@@ -215,7 +215,7 @@ public partial class FrmParameterSet : UIForm
                     {
                         if (DelegateMethod.ADomainInfo != null)
                         {
-                            HelperMethod.BaudCalcResultInfo adbaudInfo = DelegateMethod.ADomainInfo;
+                            BaudCalcResultInfo adbaudInfo = DelegateMethod.ADomainInfo;
                             // Calculated timing in DelegateMethod.ADomainInfo takes precedence
                             // over uiCbCanBaudRate1. Its own BaudVal is sent, so canBaudVal is not
                             // used on this path.
@@ -237,7 +237,7 @@ public partial class FrmParameterSet : UIForm
                     {
                         if (DelegateMethod.ADomainInfo != null)
                         {
-                            HelperMethod.BaudCalcResultInfo adbaudInfo = DelegateMethod.ADomainInfo;
+                            BaudCalcResultInfo adbaudInfo = DelegateMethod.ADomainInfo;
                             data = Encoding.GetEncoding("GB2312").GetBytes("AT+CAN_BAUD=" + adbaudInfo.BaudVal + "," + adbaudInfo.Tsjw + "," + adbaudInfo.Tbs1 + "," + adbaudInfo.Tbs2 + "," + adbaudInfo.BRP + "\r\n");
                         }
                         else
@@ -333,7 +333,7 @@ public partial class FrmParameterSet : UIForm
                         {
                             if (DelegateMethod.ADomainInfo != null)
                             {
-                                HelperMethod.BaudCalcResultInfo adbaudInfo = DelegateMethod.ADomainInfo;
+                                BaudCalcResultInfo adbaudInfo = DelegateMethod.ADomainInfo;
                                 // When ADomainInfo is set, channel 2 gets exactly the same rate
                                 // and timing as channel 1, whatever uiCbCanBaudRate2 shows.
                                 data = Encoding.GetEncoding("GB2312").GetBytes("AT+CAN2_BAUD=" + adbaudInfo.BaudVal + "," + adbaudInfo.Tsjw + "," + adbaudInfo.Tbs1 + "," + adbaudInfo.Tbs2 + "," + adbaudInfo.BRP + "\r\n");
@@ -354,7 +354,7 @@ public partial class FrmParameterSet : UIForm
                         {
                             if (DelegateMethod.ADomainInfo != null)
                             {
-                                HelperMethod.BaudCalcResultInfo adbaudInfo = DelegateMethod.ADomainInfo;
+                                BaudCalcResultInfo adbaudInfo = DelegateMethod.ADomainInfo;
                                 data = Encoding.GetEncoding("GB2312").GetBytes("AT+CAN2_BAUD=" + adbaudInfo.BaudVal + "," + adbaudInfo.Tsjw + "," + adbaudInfo.Tbs1 + "," + adbaudInfo.Tbs2 + "," + adbaudInfo.BRP + "\r\n");
                             }
                             else
@@ -420,7 +420,7 @@ public partial class FrmParameterSet : UIForm
                             {
                                 if (DelegateMethod.DDomainInfo != null)
                                 {
-                                    HelperMethod.BaudCalcResultInfo ddbaudInfo = DelegateMethod.DDomainInfo;
+                                    BaudCalcResultInfo ddbaudInfo = DelegateMethod.DDomainInfo;
                                     // DelegateMethod.DDomainInfo takes precedence over
                                     // uiCbCanFdBaud, and its own BaudVal is sent.
                                     data = Encoding.GetEncoding("GB2312").GetBytes("AT+CANFD_BAUD=" + ddbaudInfo.BaudVal + "," + ddbaudInfo.Tsjw + "," + ddbaudInfo.Tbs1 + "," + ddbaudInfo.Tbs2 + "," + ddbaudInfo.BRP + "\r\n");
@@ -442,7 +442,7 @@ public partial class FrmParameterSet : UIForm
                             {
                                 if (DelegateMethod.DDomainInfo != null)
                                 {
-                                    HelperMethod.BaudCalcResultInfo ddbaudInfo = DelegateMethod.DDomainInfo;
+                                    BaudCalcResultInfo ddbaudInfo = DelegateMethod.DDomainInfo;
                                     data = Encoding.GetEncoding("GB2312").GetBytes("AT+CANFD_BAUD=" + ddbaudInfo.BaudVal + "," + ddbaudInfo.Tsjw + "," + ddbaudInfo.Tbs1 + "," + ddbaudInfo.Tbs2 + "," + ddbaudInfo.BRP + "\r\n");
                                 }
                                 else
@@ -484,7 +484,7 @@ public partial class FrmParameterSet : UIForm
                             FrmMain.spd.sPort.Close();
 
                         //显示串口波特率
-                        DelegateMethod.ShowTipsInfo($"{FrmMain.spd.sPort.PortName} {HelperMethod.Languages.GetGlobalText("已断开")},{FrmMain.spd.sPort.BaudRate},{FrmMain.spd.sPort.DataBits},{DelegateMethod.GetStrStopBits(FrmMain.spd.sPort.StopBits)},{DelegateMethod.GetStrParityBit(FrmMain.spd.sPort.Parity)}");
+                        DelegateMethod.ShowTipsInfo($"{FrmMain.spd.sPort.PortName} {Languages.GetGlobalText("已断开")},{FrmMain.spd.sPort.BaudRate},{FrmMain.spd.sPort.DataBits},{DelegateMethod.GetStrStopBits(FrmMain.spd.sPort.StopBits)},{DelegateMethod.GetStrParityBit(FrmMain.spd.sPort.Parity)}");
                         //重新打开新串口
                         FrmMain.spd.sPort.BaudRate = Convert.ToInt32(strBaudRate);
 
@@ -494,7 +494,7 @@ public partial class FrmParameterSet : UIForm
                             FrmMain.spd.sPort.Open();
 
                         //显示串口波特率
-                        DelegateMethod.ShowTipsInfo($"{FrmMain.spd.sPort.PortName} {HelperMethod.Languages.GetGlobalText("已打开")},{FrmMain.spd.sPort.BaudRate},{FrmMain.spd.sPort.DataBits},{DelegateMethod.GetStrStopBits(FrmMain.spd.sPort.StopBits)},{DelegateMethod.GetStrParityBit(FrmMain.spd.sPort.Parity)}");
+                        DelegateMethod.ShowTipsInfo($"{FrmMain.spd.sPort.PortName} {Languages.GetGlobalText("已打开")},{FrmMain.spd.sPort.BaudRate},{FrmMain.spd.sPort.DataBits},{DelegateMethod.GetStrStopBits(FrmMain.spd.sPort.StopBits)},{DelegateMethod.GetStrParityBit(FrmMain.spd.sPort.Parity)}");
                     }
                     catch (Exception e1)
                     {
@@ -523,7 +523,7 @@ public partial class FrmParameterSet : UIForm
             if (string.IsNullOrEmpty(recData) || recData.Contains("ERROR"))
             {
                 // An ATO failure only warns, and the tip below is still shown.
-                ShowWarningTip(HelperMethod.Languages.GetGlobalText("进入数据模式失败！"), 1000, true);
+                ShowWarningTip(Languages.GetGlobalText("进入数据模式失败！"), 1000, true);
             }
 
             ShowTips(writeFailed ? "数据写入失败！" : "数据写入成功！");
@@ -550,7 +550,7 @@ public partial class FrmParameterSet : UIForm
         }
         catch
         {
-            ShowWarningTip(HelperMethod.Languages.GetGlobalText("请输入正确的取值范围！"), 1000, true);
+            ShowWarningTip(Languages.GetGlobalText("请输入正确的取值范围！"), 1000, true);
         }
     }
     #endregion
@@ -636,7 +636,7 @@ public partial class FrmParameterSet : UIForm
     {
 
         // The range is in kbit/s, and the written value is multiplied by 1000, so 3 becomes 3000.
-        ttMsg.Show(HelperMethod.Languages.GetGlobalText("取值范围 3-1000Kbps"), uiCbCanBaudRate1);
+        ttMsg.Show(Languages.GetGlobalText("取值范围 3-1000Kbps"), uiCbCanBaudRate1);
     }
     #endregion
 }

@@ -1,14 +1,9 @@
 namespace CanConfigSoftware.SunnyUI
 {
-    using CanConfigSoftware;
-    using CanConfigSoftware.SunnyUI;
     using CanConfigSoftware.SunnyUI.HelperMethod;
-    using CanConfigSoftware.SunnyUI.Properties;
     using System;
-    using System.CodeDom.Compiler;
     using System.ComponentModel;
     using System.Diagnostics;
-    using System.Diagnostics.CodeAnalysis;
     using System.Drawing;
     using System.IO.Ports;
     using System.Linq;
@@ -24,17 +19,17 @@ namespace CanConfigSoftware.SunnyUI
         private UIProcessBar uiProcessBar1;
         public SerialPort sPort = null;
         public string cPortName = string.Empty;
-        public HelperMethod.enExeStatus exeStatus = HelperMethod.enExeStatus.FREE; //串口发送的命令状态
+        public enExeStatus exeStatus = enExeStatus.FREE; //串口发送的命令状态
         public bool isBatchUpgrade = false;
         public string UpgradeLocation = string.Empty;
         private int DATA_BYTE = 40;
-        public HelperMethod.Upgrade upgradeBin = null;
+        public Upgrade upgradeBin = null;
         public bool IsUseUpgradeNew = false;
         public Thread cDataRecThread = null;
         public int ReSendNum = 0;
         public int MaxReSendNum = 5;
 
-        private System.ComponentModel.IContainer components = null;
+        private IContainer components = null;
 
         #region 构造初始化
         public FrmUpgrade(SerialPort serialPort)
@@ -50,9 +45,9 @@ namespace CanConfigSoftware.SunnyUI
 
         private void LoadLanguage()
         {
-            this.Text = HelperMethod.Languages.GetGlobalText("固件升级");
+            this.Text = Languages.GetGlobalText("固件升级");
 
-            uiBtnSFile.Text = HelperMethod.Languages.GetGlobalText("选择固件");
+            uiBtnSFile.Text = Languages.GetGlobalText("选择固件");
         }
         #endregion
 
@@ -60,8 +55,8 @@ namespace CanConfigSoftware.SunnyUI
         private void uiBtnSFile_Click(object sender, EventArgs e)
         {
             OpenFileDialog ofd = new OpenFileDialog();
-            ofd.Title = HelperMethod.Languages.GetGlobalText("请选择文件");
-            ofd.Filter = HelperMethod.Languages.GetGlobalText("所有文件") + "(*bin*)|*.bin*";
+            ofd.Title = Languages.GetGlobalText("请选择文件");
+            ofd.Filter = Languages.GetGlobalText("所有文件") + "(*bin*)|*.bin*";
             if (ofd.ShowDialog() == DialogResult.OK)
             {
                 if (!ofd.FileName.Contains(".BIN") && !ofd.FileName.Contains(".bin"))
@@ -70,7 +65,7 @@ namespace CanConfigSoftware.SunnyUI
                 uiTxtPath.Text = ofd.FileName;
                 UpgradeLocation = ofd.FileName;
 
-                upgradeBin = new HelperMethod.Upgrade(uiTxtPath.Text.Trim(), DATA_BYTE);
+                upgradeBin = new Upgrade(uiTxtPath.Text.Trim(), DATA_BYTE);
 
                 BatchUpgrade();
 
@@ -89,14 +84,14 @@ namespace CanConfigSoftware.SunnyUI
             StartDataRecThread(); // 进入升级界面时必须启动串口监听线程
 
             //根据当前版本，选择当前使用的进入配置模式方式
-            string strCfgAsk = HelperMethod.DelegateMethod.curDevVer.Contains("BOOT") ? "AT\r\n" : "+++";
+            string strCfgAsk = DelegateMethod.curDevVer.Contains("BOOT") ? "AT\r\n" : "+++";
 
 
             byte[] configcmd = Encoding.GetEncoding("GB2312").GetBytes(strCfgAsk);
-            SendByte(configcmd, HelperMethod.enExeStatus.CONFIGMODEASK);  //发送进入配置模式请求
+            SendByte(configcmd, enExeStatus.CONFIGMODEASK);  //发送进入配置模式请求
         }
 
-        public bool SendByte(byte[] bytes, HelperMethod.enExeStatus Status) //将指令转为byte发送，并状态为指定状态
+        public bool SendByte(byte[] bytes, enExeStatus Status) //将指令转为byte发送，并状态为指定状态
         {
             try
             {
@@ -108,7 +103,7 @@ namespace CanConfigSoftware.SunnyUI
 
                 this.exeStatus = Status;
                 string sendTmp = FrmMain.DECToHEX(bytes);
-                HelperMethod.DelegateMethod.ShowLogs?.Invoke(string.Format("{0:HH:mm:ss.fff} {1}{2}\r\n", DateTime.Now, HelperMethod.Languages.GetGlobalText("发送："), sendTmp.Trim()));
+                DelegateMethod.ShowLogs?.Invoke(string.Format("{0:HH:mm:ss.fff} {1}{2}\r\n", DateTime.Now, Languages.GetGlobalText("发送："), sendTmp.Trim()));
                 Debug.Print("发送：" + Encoding.GetEncoding("GB2312").GetString(bytes));
                 this.sPort.Write(bytes, 0, bytes.Length); //发送byte数组
                 return true;
@@ -216,7 +211,7 @@ namespace CanConfigSoftware.SunnyUI
 
                 string tipInfo = FrmMain.DECToHEX(_recBuf);
                 // 接收日志的显示
-                HelperMethod.DelegateMethod.ShowLogs?.Invoke(string.Format("{0:HH:mm:ss.fff} {1}{2}\r\n", DateTime.Now, HelperMethod.Languages.GetGlobalText("接收："), tipInfo.Trim()));
+                DelegateMethod.ShowLogs?.Invoke(string.Format("{0:HH:mm:ss.fff} {1}{2}\r\n", DateTime.Now, Languages.GetGlobalText("接收："), tipInfo.Trim()));
                 Debug.Print("接收：" + Encoding.GetEncoding("GB2312").GetString(_recBuf));
                 // 处理接收到的数据
                 ProcessReceiveInfo(_recBuf);
@@ -230,60 +225,60 @@ namespace CanConfigSoftware.SunnyUI
                 string msg = Encoding.GetEncoding("GB2312").GetString(recBuf); //获取监听线程读取的数据值
                 switch (this.exeStatus)
                 {
-                    case HelperMethod.enExeStatus.CONFIGMODEASK:
+                    case enExeStatus.CONFIGMODEASK:
                         if (msg.Contains("OK"))
                         {
                             byte[] configPassword1 = Encoding.GetEncoding("GB2312").GetBytes("AT+VER=?\r\n");
-                            SendByte(configPassword1, HelperMethod.enExeStatus.GETVERASK);
+                            SendByte(configPassword1, enExeStatus.GETVERASK);
                         }
                         else
                         {
                             if (ReSendNum < MaxReSendNum)
                             {
                                 byte[] configPassword1 = Encoding.GetEncoding("GB2312").GetBytes("AT+VER=?\r\n");
-                                SendByte(configPassword1, HelperMethod.enExeStatus.GETVERASK);
+                                SendByte(configPassword1, enExeStatus.GETVERASK);
                             }
                             else
                             {
-                                ShowErrorTip(HelperMethod.Languages.GetGlobalText("进入配置模式失败！"), 1000, true);
+                                ShowErrorTip(Languages.GetGlobalText("进入配置模式失败！"), 1000, true);
                             }
                         }
                         break;
 
-                    case HelperMethod.enExeStatus.GETVERASK:
+                    case enExeStatus.GETVERASK:
                         if (msg.Contains("BOOT")) // 进入BOOT升级
                         {
                             byte[] updataCmd = Encoding.GetEncoding("GB2312").GetBytes("AT+NEWPROST=?\r\n");
-                            SendByte(updataCmd, HelperMethod.enExeStatus.UPDATA3ASK);
+                            SendByte(updataCmd, enExeStatus.UPDATA3ASK);
                         }
                         else // 进入MAIN升级
                         {
                             byte[] updataCmd = Encoding.GetEncoding("GB2312").GetBytes("AT+PROST\r\n");
-                            SendByte(updataCmd, HelperMethod.enExeStatus.UPDATA1ASK);
+                            SendByte(updataCmd, enExeStatus.UPDATA1ASK);
                         }
                         break;
 
-                    case HelperMethod.enExeStatus.UPDATA1ASK:
+                    case enExeStatus.UPDATA1ASK:
                         byte[] configPassword2 = Encoding.GetEncoding("GB2312").GetBytes("AT+VER=?\r\n");
-                        SendByte(configPassword2, HelperMethod.enExeStatus.GETVERASK);
+                        SendByte(configPassword2, enExeStatus.GETVERASK);
                         break;
 
-                    case HelperMethod.enExeStatus.UPDATA2ASK:
+                    case enExeStatus.UPDATA2ASK:
                         if (msg.Contains("OK"))
                         {
                             if (!upgradeBin.EndFlag) // 升级数据未发送完毕时，继续发送数据包
                             {
-                                SendByte(upgradeBin.GetUpgradeCmd(), HelperMethod.enExeStatus.UPDATA2ASK);
+                                SendByte(upgradeBin.GetUpgradeCmd(), enExeStatus.UPDATA2ASK);
                                 ShowProgress(upgradeBin.TotalFrameNum - upgradeBin.FrameNum);
                             }
                             else // 发送最后一帧
                             {
-                                SendByte(upgradeBin.GetUpgradeCmd(), HelperMethod.enExeStatus.UPDATA2ASK);
+                                SendByte(upgradeBin.GetUpgradeCmd(), enExeStatus.UPDATA2ASK);
                                 Thread.Sleep(1000);
                                 string strCfgAsk = "+++";
 
                                 byte[] configcmd = Encoding.GetEncoding("GB2312").GetBytes(strCfgAsk);
-                                SendByte(configcmd, HelperMethod.enExeStatus.CONFIGMODEASK2);
+                                SendByte(configcmd, enExeStatus.CONFIGMODEASK2);
                             }
                         }
                         else
@@ -292,19 +287,18 @@ namespace CanConfigSoftware.SunnyUI
                         }
                         break;
 
-                    case HelperMethod.enExeStatus.UPDATA3ASK:
+                    case enExeStatus.UPDATA3ASK:
                         if (msg.Contains("NEWPROST"))
                         {
                             IsUseUpgradeNew = true; // 使用新升级方式
 
-                            int value = 512;
-                            upgradeBin = new HelperMethod.Upgrade(this.UpgradeLocation, value);
+                            upgradeBin = new Upgrade(this.UpgradeLocation, 512);
                             upgradeBin.ReSendNum = 0;
 
                             SetProgress(upgradeBin.TotalFrameNum);
 
 
-                            SendByte(upgradeBin.GetUpgradeNewCmd(false), HelperMethod.enExeStatus.UPDATA3ASK);
+                            SendByte(upgradeBin.GetUpgradeNewCmd(false), enExeStatus.UPDATA3ASK);
                             ShowProgress(upgradeBin.TotalFrameNum - upgradeBin.FrameNum);
                         }
                         else if(msg.Contains("OK"))
@@ -312,7 +306,7 @@ namespace CanConfigSoftware.SunnyUI
                             if (!upgradeBin.EndFlag)
                             {
                                 upgradeBin.ReSendNum = 0;// 重发次数置0
-                                SendByte(upgradeBin.GetUpgradeNewCmd(false), HelperMethod.enExeStatus.UPDATA3ASK);
+                                SendByte(upgradeBin.GetUpgradeNewCmd(false), enExeStatus.UPDATA3ASK);
                                 Thread.Sleep(5);
                                 try
                                 {
@@ -329,7 +323,7 @@ namespace CanConfigSoftware.SunnyUI
                                 string strCfgAsk = "+++";
 
                                 byte[] configcmd = Encoding.GetEncoding("GB2312").GetBytes(strCfgAsk);
-                                SendByte(configcmd, HelperMethod.enExeStatus.CONFIGMODEASK2);
+                                SendByte(configcmd, enExeStatus.CONFIGMODEASK2);
                             }
                         }
                         else
@@ -344,7 +338,7 @@ namespace CanConfigSoftware.SunnyUI
 
                                 upgradeBin.ReSendNum = 0;
 
-                                SendByte(upgradeBin.GetUpgradeCmd(), HelperMethod.enExeStatus.UPDATA2ASK);
+                                SendByte(upgradeBin.GetUpgradeCmd(), enExeStatus.UPDATA2ASK);
 
                                 SetProgress(upgradeBin.TotalFrameNum);
 
@@ -353,14 +347,14 @@ namespace CanConfigSoftware.SunnyUI
                         }
                         break;
 
-                    case HelperMethod.enExeStatus.CONFIGMODEASK2:
+                    case enExeStatus.CONFIGMODEASK2:
                         byte[] configPassword3 = Encoding.GetEncoding("GB2312").GetBytes("AT+VER=?\r\n");
-                        SendByte(configPassword3, HelperMethod.enExeStatus.GETVERASK2);
+                        SendByte(configPassword3, enExeStatus.GETVERASK2);
                         break;
-                    case HelperMethod.enExeStatus.GETVERASK2: // 获取升级后的版本信息
-                        if (msg.Contains(":")) HelperMethod.DelegateMethod.curDevVer = msg.Split(':')[1].Trim();
+                    case enExeStatus.GETVERASK2: // 获取升级后的版本信息
+                        if (msg.Contains(":")) DelegateMethod.curDevVer = msg.Split(':')[1].Trim();
 
-                        HelperMethod.DelegateMethod.ShowDevVerInfo?.Invoke(HelperMethod.DelegateMethod.curDevVer);
+                        DelegateMethod.ShowDevVerInfo?.Invoke(DelegateMethod.curDevVer);
                         
                         if(msg.Contains("BOOT"))
                         {
@@ -391,11 +385,11 @@ namespace CanConfigSoftware.SunnyUI
                 uiProcessBar1.Value = 0;
                 if (isShowMsg)
                 {
-                    ShowSuccessTip(HelperMethod.Languages.GetGlobalText("升级成功！"), 1000, true);
+                    ShowSuccessTip(Languages.GetGlobalText("升级成功！"), 1000, true);
                 }
                 else
                 {
-                    ShowErrorTip(HelperMethod.Languages.GetGlobalText("升级失败！"), 1000, true);
+                    ShowErrorTip(Languages.GetGlobalText("升级失败！"), 1000, true);
                 }
             });
         }
