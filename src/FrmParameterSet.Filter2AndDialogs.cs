@@ -4,7 +4,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Text;
-using System.Timers;
 using System.Windows.Forms;
 
 namespace CanConfigSoftware.SunnyUI
@@ -34,7 +33,7 @@ namespace CanConfigSoftware.SunnyUI
 
             // A filter is deleted by writing zeros to all of its fields, including enable = 0.
             string frame_id = "0", frame_id_msk = "0", ide = "0", rtr = "0", enable = "0";
-            string cmd_str_filter = string.Format($"AT+CAN2_FILTER{filter_id}={frame_id},{frame_id_msk},{ide},{rtr},{enable}\r\n");
+            string cmd_str_filter = $"AT+CAN2_FILTER{filter_id}={frame_id},{frame_id_msk},{ide},{rtr},{enable}\r\n";
             send_bytes = Encoding.GetEncoding("GB2312").GetBytes(cmd_str_filter);
             result = FrmMain.spd.AutoSendCmd(send_bytes);
             if (string.IsNullOrEmpty(result) || !result.Contains("OK"))
@@ -91,14 +90,14 @@ namespace CanConfigSoftware.SunnyUI
                 if (DelegateMethod.ADomainInfo != null)
                 {
 
-                    BaudCalcResultInfo ADomainResult = DelegateMethod.ADomainInfo;
-                    DelegateMethod.TipStr += "仲裁域波特率:\r\n波特率:" + ADomainResult.BaudVal + "，Tsjw:" + ADomainResult.Tsjw + "，TBS1:" + ADomainResult.Tbs1 +
-                                "，TBS2:" + ADomainResult.Tbs2 + "，BRP:" + ADomainResult.BRP;
+                    BaudCalcResultInfo domainInfo = DelegateMethod.ADomainInfo;
+                    DelegateMethod.TipStr += "仲裁域波特率:\r\n波特率:" + domainInfo.BaudVal + "，Tsjw:" + domainInfo.Tsjw + "，TBS1:" + domainInfo.Tbs1 +
+                                "，TBS2:" + domainInfo.Tbs2 + "，BRP:" + domainInfo.BRP;
                     if (DelegateMethod.DDomainInfo != null)
                     {
-                        ADomainResult = DelegateMethod.DDomainInfo;
-                        DelegateMethod.TipStr += "\r\n数据域波特率:\r\n波特率:" + ADomainResult.BaudVal + "，Tsjw:" + ADomainResult.Tsjw + "，TBS1:" + ADomainResult.Tbs1 +
-                                    "，TBS2:" + ADomainResult.Tbs2 + "，BRP:" + ADomainResult.BRP;
+                        domainInfo = DelegateMethod.DDomainInfo;
+                        DelegateMethod.TipStr += "\r\n数据域波特率:\r\n波特率:" + domainInfo.BaudVal + "，Tsjw:" + domainInfo.Tsjw + "，TBS1:" + domainInfo.Tbs1 +
+                                    "，TBS2:" + domainInfo.Tbs2 + "，BRP:" + domainInfo.BRP;
                     }
                 }
             }

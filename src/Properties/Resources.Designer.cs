@@ -1,18 +1,10 @@
 namespace CanConfigSoftware.SunnyUI.Properties
 {
-    using CanConfigSoftware;
-    using CanConfigSoftware.SunnyUI;
-    using CanConfigSoftware.SunnyUI.HelperMethod;
     using System.CodeDom.Compiler;
     using System.ComponentModel;
     using System.Diagnostics;
-    using System.Diagnostics.CodeAnalysis;
     using System.Globalization;
-    using System.IO.Ports;
-    using System.Reflection;
     using System.Resources;
-    using System.Windows.Forms;
-    using Sunny.UI;
 
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0"), DebuggerNonUserCode]
     internal class Resources
