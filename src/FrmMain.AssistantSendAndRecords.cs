@@ -427,7 +427,7 @@ namespace CanConfigSoftware.SunnyUI
                 // dropped.
                 if (sfd.ShowDialog() != DialogResult.OK)
                     return true;
-                path = sfd.FileName.ToString();
+                path = sfd.FileName;
                 // FileMode.Create cuts any existing file to zero length before the workbook is
                 // written.
                 using (FileStream file = new FileStream(path, FileMode.Create))
@@ -670,7 +670,7 @@ namespace CanConfigSoftware.SunnyUI
                 sfd.RestoreDirectory = true;
                 if (sfd.ShowDialog() != DialogResult.OK)
                     return true;
-                path = sfd.FileName.ToString();
+                path = sfd.FileName;
                 using (FileStream file = new FileStream(path, FileMode.Create))
                     workBook.Write(file);
                 ShowSuccessTip(fileName + Languages.GetGlobalText("导出成功！"), 1000);

@@ -22,7 +22,7 @@ namespace CanConfigSoftware.SunnyUI
             if (THINMODE)
             {
                 sbConfig.Append("THINMODE,"); //0
-                sbConfig.Append(String.Format($"{uicbTMBaudRate.SelectedIndex},"));
+                sbConfig.Append($"{uicbTMBaudRate.SelectedIndex},");
                 sbConfig.Append(uitxtTMRecInterval.Text.Trim() + ",");
                 sbConfig.Append(uitxtTMSendInterval.Text.Trim() + ",");
                 sbConfig.Append(uiCbSMBaudAd.Text.Trim() + ",");
@@ -32,11 +32,11 @@ namespace CanConfigSoftware.SunnyUI
                 sbConfig.Append(AdBaudInfo.Tbs2 + ",");
                 sbConfig.Append(AdBaudInfo.BRP + ",");
 
-                sbConfig.Append(String.Format($"{uiCbFrameType.SelectedIndex},"));
+                sbConfig.Append($"{uiCbFrameType.SelectedIndex},");
                 sbConfig.Append(uiTxtFrameID.Text.Trim() + ",");
 
-                sbConfig.Append(String.Format($"{uiCbSMProtocol.SelectedIndex},"));
-                sbConfig.Append(String.Format($"{uiCbSMSpeedUp.SelectedIndex},"));
+                sbConfig.Append($"{uiCbSMProtocol.SelectedIndex},");
+                sbConfig.Append($"{uiCbSMSpeedUp.SelectedIndex},");
                 sbConfig.Append(uiCbSMBaudDd.Text + ",");
                 sbConfig.Append(DdBaudInfo.BaudVal + ",");
                 sbConfig.Append(DdBaudInfo.Tsjw + ",");
@@ -48,21 +48,21 @@ namespace CanConfigSoftware.SunnyUI
 
                 // The mode name and a timestamp in the suggested file name keep successive exports
                 // from overwriting each other by default.
-                cfgFileName = String.Format($"精简模式参数_{DateTime.Now:yyyyMMddHHmmss}.txt");
+                cfgFileName = $"精简模式参数_{DateTime.Now:yyyyMMddHHmmss}.txt";
             }
             else
             {
-                cfgFileName = String.Format($"专业模式参数_{DateTime.Now:yyyyMMddHHmmss}.txt");
+                cfgFileName = $"专业模式参数_{DateTime.Now:yyyyMMddHHmmss}.txt";
                 sbConfig.Append("PROFESSIONALMODEL,");
-                sbConfig.Append(String.Format($"{uiCbPMBaudRate.SelectedIndex},"));
-                sbConfig.Append(String.Format($"{uiCbDataBit.SelectedIndex},"));
-                sbConfig.Append(String.Format($"{uiCbStopBit.SelectedIndex},"));
-                sbConfig.Append(String.Format($"{uiCbParityBit.SelectedIndex},"));
+                sbConfig.Append($"{uiCbPMBaudRate.SelectedIndex},");
+                sbConfig.Append($"{uiCbDataBit.SelectedIndex},");
+                sbConfig.Append($"{uiCbStopBit.SelectedIndex},");
+                sbConfig.Append($"{uiCbParityBit.SelectedIndex},");
                 sbConfig.Append(uitxtPMRecInterval.Text.Trim() + ",");
                 sbConfig.Append(uitxtPMSendInterval.Text.Trim() + ",");
 
-                sbConfig.Append(String.Format($"{uiCbChannel.SelectedIndex},"));
-                sbConfig.Append(String.Format($"{uiCbWorkMode1.SelectedIndex},"));
+                sbConfig.Append($"{uiCbChannel.SelectedIndex},");
+                sbConfig.Append($"{uiCbWorkMode1.SelectedIndex},");
                 sbConfig.Append(uiCbCanBaudRate1.Text.Trim() + ",");
 
                 // When DelegateMethod holds arbitration-domain values, they take precedence over
@@ -84,8 +84,8 @@ namespace CanConfigSoftware.SunnyUI
                     sbConfig.Append(AdBaudInfo.Tbs2 + ",");
                     sbConfig.Append(AdBaudInfo.BRP + ",");
                 }
-                sbConfig.Append(String.Format($"{uiCbProtocol.SelectedIndex},"));
-                sbConfig.Append(String.Format($"{uiCbSpeedUp.SelectedIndex},"));
+                sbConfig.Append($"{uiCbProtocol.SelectedIndex},");
+                sbConfig.Append($"{uiCbSpeedUp.SelectedIndex},");
                 sbConfig.Append(uiCbCanFdBaud.Text + ",");
 
 
@@ -111,20 +111,20 @@ namespace CanConfigSoftware.SunnyUI
                 sbConfig.Append($"{index22},");
 
 
-                sbConfig.Append(String.Format($"{uiCbEnable.SelectedIndex},"));
+                sbConfig.Append($"{uiCbEnable.SelectedIndex},");
 
-                sbConfig.Append(String.Format($"{uiCbFrameFormat.SelectedIndex},"));
+                sbConfig.Append($"{uiCbFrameFormat.SelectedIndex},");
                 sbConfig.Append(uitxtSFrameID.Text.Trim() + ",");
                 sbConfig.Append(uitxtEFrameID.Text.Trim() + ",");
                 sbConfig.Append(uitxtIDStartPosition.Text.Trim() + ",");
-                sbConfig.Append(String.Format($"{uiCbIDLen.SelectedIndex},"));
+                sbConfig.Append($"{uiCbIDLen.SelectedIndex},");
 
-                sbConfig.Append(String.Format($"{uiCbMode2Enable.SelectedIndex},"));
+                sbConfig.Append($"{uiCbMode2Enable.SelectedIndex},");
                 sbConfig.Append(uitxtTail.Text.Trim() + ",");
                 sbConfig.Append(uitxtMode5.Text.Trim() + ",");
                 // A bool is written as "True" or "False", which Convert.ToBoolean reads back on
                 // import.
-                sbConfig.Append(String.Format($"{HaveCh2},"));
+                sbConfig.Append($"{HaveCh2},");
 
                 // 通道1滤波器数据
                 for (int index = 0; index < uiDgvFilter1.Rows.Count; index++)
@@ -132,7 +132,7 @@ namespace CanConfigSoftware.SunnyUI
                     sbConfig.Append(String.Format($"{uiDgvFilter1.Rows[index].Cells[0].Value},"));
                     // The enable cell is written as "True" or "False", which import turns back
                     // into a bool by comparing with "True".
-                    sbConfig.Append(String.Format($"{Convert.ToBoolean(uiDgvFilter1.Rows[index].Cells[1].Value)},"));
+                    sbConfig.Append($"{Convert.ToBoolean(uiDgvFilter1.Rows[index].Cells[1].Value)},");
                     sbConfig.Append(String.Format($"{uiDgvFilter1.Rows[index].Cells[2].Value},"));
                     sbConfig.Append(String.Format($"{uiDgvFilter1.Rows[index].Cells[3].Value},"));
                     sbConfig.Append(String.Format($"{uiDgvFilter1.Rows[index].Cells[4].Value},"));
@@ -145,7 +145,7 @@ namespace CanConfigSoftware.SunnyUI
                 if (HaveCh2)
                 {
 
-                    sbConfig.Append(String.Format($"{uiCbWorkMode2.SelectedIndex},"));
+                    sbConfig.Append($"{uiCbWorkMode2.SelectedIndex},");
                     sbConfig.Append(uiCbCanBaudRate2.Text.Trim() + ",");
                     // Channel 2 takes the same DelegateMethod values as channel 1 when they are
                     // set, and otherwise uses AdBaudInfo2.
@@ -172,7 +172,7 @@ namespace CanConfigSoftware.SunnyUI
                     for (int index = 0; index < uiDgvFilter2.Rows.Count; index++)
                     {
                         sbConfig.Append(String.Format($"{uiDgvFilter2.Rows[index].Cells[0].Value},"));
-                        sbConfig.Append(String.Format($"{Convert.ToBoolean(uiDgvFilter2.Rows[index].Cells[1].Value)},"));
+                        sbConfig.Append($"{Convert.ToBoolean(uiDgvFilter2.Rows[index].Cells[1].Value)},");
                         sbConfig.Append(String.Format($"{uiDgvFilter2.Rows[index].Cells[2].Value},"));
                         sbConfig.Append(String.Format($"{uiDgvFilter2.Rows[index].Cells[3].Value},"));
                         sbConfig.Append(String.Format($"{uiDgvFilter2.Rows[index].Cells[4].Value},"));
@@ -195,7 +195,7 @@ namespace CanConfigSoftware.SunnyUI
                 {
                     return;
                 }
-                localFilePath = save.FileName.ToString();
+                localFilePath = save.FileName;
 
                 using (FileStream fs = new FileStream(localFilePath, FileMode.Create))
                 using (StreamWriter sw = new StreamWriter(fs))
