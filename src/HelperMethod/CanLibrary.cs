@@ -74,11 +74,6 @@ namespace CanConfigSoftware.SunnyUI.HelperMethod
             return (Tsjw + Tbs1) * 1000 / (Tsjw + Tbs1 + Tbs2);
         }
 
-        private ulong CALC_BAUD_ERROR(uint calcBaudVal, uint actualBaudVal)
-        {
-            return (ulong)Math.Abs(ERROR_MAGNIFICATION - ((calcBaudVal / actualBaudVal) * ERROR_MAGNIFICATION));
-        }
-
         private uint CalcBaudError(uint calcBaudVal, uint actualBaudVal)
         {
             double ret;
